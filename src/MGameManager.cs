@@ -1321,7 +1321,7 @@ public class MGameManager : MonoBehaviour
         List<LotterData> lotterdata = Listdata.data;
         Singleton<Lottery_Model>.Ins.SetlotterData(lotterdata);
 
-        MUIViewManager.GetInstance().Show_UIView(UIViewName.Pop_Lottery, UI_Enum.POP, UI_Effect_Enum.NORMAL);
+        MUIViewManager.GetInstance().Show_UIView(UIViewName.PoP_Lottery, UI_Enum.POP, UI_Effect_Enum.NORMAL);
 
     }
 
