@@ -13,7 +13,8 @@ using System.Text.RegularExpressions;
 /// </summary>
 public class MNetManager
 {
-    private readonly string Domain = "https://api.answerquiz.example";
+    // The server address: the GAME_DOMAIN setting, else the game's own server.
+    private readonly string Domain = Environment.GetEnvironmentVariable("GAME_DOMAIN") ?? "https://api.answerquiz.example";
     private readonly string Packe_Name = "com.example.answerhero608";
     private readonly string Version_Code = "1.0.0";
 

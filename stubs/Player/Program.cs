@@ -20,6 +20,7 @@ namespace Player
             var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
             bool quit = false;
             Engine.Quit += () => quit = true;
+            System.Reflection.Assembly.Load("Game");
             var scene = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(FirstView));
             scene.name = FirstView;
             Engine.Frame();
@@ -55,6 +56,7 @@ namespace Player
             foreach (var t in canvas.GetComponentsInChildren<Transform>())
             {
                 var sb = new StringBuilder(Path(t));
+                if (t.localScale != Vector3.one) sb.Append(" scale=").Append(t.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
                 var text = t.GetComponent<Text>();
                 if (text != null && text.enabled) sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"');
                 var image = t.GetComponent<Image>();

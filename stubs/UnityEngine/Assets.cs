@@ -73,13 +73,20 @@ namespace UnityEngine
             return go;
         }
 
-        internal static GameObject Clone(GameObject original, Transform parent)
+        /// <summary>A copy of a hierarchy, outside the scene, with references into it pointing to the copy.</summary>
+        internal static GameObject Copy(GameObject original)
         {
             var map = new Dictionary<Object, Object>();
             var root = CopyTree(original, map);
             foreach (var pair in map.Where(p => p.Key is Component).ToList())
                 foreach (var f in Fields(pair.Key.GetType()))
                     f.SetValue(pair.Value, Copy(f.GetValue(pair.Key), map));
+            return root;
+        }
+
+        internal static GameObject Clone(GameObject original, Transform parent)
+        {
+            var root = Copy(original);
             root.name = original.name + "(Clone)";
             root.isAsset = false;
             if (parent != null) { root.transform.parent_ = parent; parent.children.Add(root.transform); }
@@ -135,6 +142,16 @@ namespace UnityEngine
 
         static GameObject Build(JsonElement e, Transform parent, Func<GameObject> root, List<Action> settings)
         {
+            if (e.TryGetProperty("view", out var view))
+            {
+                // A view placed inside another, as a prefab instance in a scene: its own copy, with its own name and active state.
+                var nested = Cloner.Copy((GameObject)Resources.Load(view.GetString()));
+                if (e.TryGetProperty("name", out var n)) nested.name = n.GetString();
+                if (e.TryGetProperty("active", out var act)) nested.activeSelf_ = act.GetBoolean();
+                nested.transform.parent_ = parent;
+                parent.children.Add(nested.transform);
+                return nested;
+            }
             var go = new GameObject(e.GetProperty("name").GetString(), true);
             if (e.TryGetProperty("active", out var a)) go.activeSelf_ = a.GetBoolean();
             if (parent != null) { go.transform.parent_ = parent; parent.children.Add(go.transform); }
