@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 using static GamePlayer;
 
@@ -21,5 +22,44 @@ public class StartTests
         Assert.DoesNotContain("userId\":\"\"", Errors);
         Assert.Contains("激励视频HandleOnAdLoaded", Errors);
         Assert.Contains("audio BgAudio: play newBgMusic", Errors);
+    }
+
+    [Fact]
+    public void BarrageLinesFloatOnTheAnswerPageUntilTheSwitchTurnsThemOff()
+    {
+        var output = Run("wait 6\nscreen\nclick " + Page + "BarrageSwitch/Knob\nwait 1\nscreen\nclick " + Page + "BarrageSwitch/Knob\nwait 4\nscreen\n");
+        var screens = Screens(output);
+        const string Line = "Canvas/UIViewFather/BarragePerFather/Pop_Barrage(Clone)/Text text=";
+        Assert.Contains(screens[0], l => l.StartsWith(Line));
+        Assert.DoesNotContain(screens[1], l => l.StartsWith(Line));
+        Assert.Contains("sprite=bullet chat close", GamePlayer.Line(screens[1], Page + "BarrageSwitch/Knob"));
+        Assert.Contains(screens[2], l => l.StartsWith(Line));
+    }
+
+    [Fact]
+    public void BottomTabsSwitchPagesDrawTheActiveTabLargerAndComingBackShowsAnInterstitial()
+    {
+        const string Menu = "Canvas/UIViewFather/BottomMenu/";
+        var output = Run("wait 3\nclick " + Menu + "Task\nwait 2\nscreen\nclick " + Menu + "My\nwait 2\nscreen\nclick " + Menu + "Answer\nwait 2\nscreen\n");
+        var screens = Screens(output);
+        string[] tabs = { "Task", "My", "Answer" }, pages = { "TwoView", "ThreeView", "OneView" };
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.NotNull(GamePlayer.Line(screens[i], "Canvas/UIViewFather/Pages/" + pages[i]));
+            Assert.Contains("scale=1.2", GamePlayer.Line(screens[i], Menu + tabs[i]));
+            Assert.Single(System.Array.FindAll(screens[i], l => l.StartsWith("Canvas/UIViewFather/Pages/") && l.Split('/').Length == 4));
+        }
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Errors, "插屏HandleOnAdShown"));
+    }
+
+    [Fact]
+    public void SoundsPlayAtTheVolumeFromPlayerPrefs()
+    {
+        var data = NewDataDir();
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"yinXiaoKaiGuan\":0}");
+        Run("wait 3\nclick Canvas/UIViewFather/BottomMenu/Task\nwait 1\n", data);
+        Assert.Contains("play newBgMusic", Errors);
+        Assert.Matches("play http://127.0.0.1:\\d+/static/silent.wav volume 0", Errors);
+        Assert.Contains("play newClickButton volume 0", Errors);
     }
 }

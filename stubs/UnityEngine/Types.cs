@@ -266,7 +266,7 @@ namespace UnityEngine
         public float volume = 1;
         public bool loop, playOnAwake, mute;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; if (clip != null) Debug.Log($"audio {name}: play {clip.name}"); }
+        public void Play() { isPlaying = clip != null; if (clip != null) Debug.Log($"audio {name}: play {clip.name} volume {volume}"); }
         public void PlayOneShot(AudioClip c) { if (c != null) Debug.Log($"audio {name}: one shot {c.name}"); }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
