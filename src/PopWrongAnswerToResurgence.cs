@@ -60,6 +60,13 @@ public class PopWrongAnswerToResurgence : MonoBehaviour
             RootObject root = JsonMapper.ToObject<RootObject>(obj);
             if (root.code == 0)
             {
+                // The tip popup that may follow (the pie's "make money" opens PoP_Bcorrect) reads
+                // this reply, as it does after PopProAnswerRight's claim.
+                Singleton<Bcorrect_Model>.Ins.obj = obj;
+                Singleton<Bcorrect_Model>.Ins._HintOne = root.data.rewardTips;
+                Singleton<Bcorrect_Model>.Ins._Hint_Money = root.data.coin_delta;
+                Singleton<Bcorrect_Model>.Ins._Hint_Gold = root.data.pinMoneyCashDelta;
+                Singleton<Bcorrect_Model>.Ins._showPopUps = root.data.showPopUps;
                 if (submitStatus == 0)
                 {
                     MEventControl.MRequestNextQuestion.BroadCastEvent();
