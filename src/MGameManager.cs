@@ -367,28 +367,18 @@ public class MGameManager : MonoBehaviour
     }
 
     List<FloatCoinListItem> FloatCoinList = new List<FloatCoinListItem>();
-    /// <summary>
-    /// Puts up the page's floating packets. Each page reply carries the whole list, so the packets
-    /// are laid anew from it: one that was opened, or that the server no longer lists, goes, and a
-    /// new one comes, each packet holding the mission of its own list entry.
-    /// </summary>
     void XuanFuHongBaoSet(List<FloatCoinListItem> FCList)
     {
-        foreach (Transform old in SuspendFatherNode.transform)
-        {
-            Destroy(old.gameObject);
-        }
-        if (FCList == null)
-        {
-            return;
-        }
 
         //初始化悬浮红包列表信息
         for (int i = 0; i < FCList.Count; i++)
         {
-            GameObject gb = Instantiate(SuspendNode, SuspendFatherNode.transform);
-            gb.name = "sp" + i;
-            gb.GetComponent<SuspendRedPacket>().OnSetSuspend(FCList[i], SetSuspendPos(i));
+            if (SuspendFatherNode.transform.Find("sp" + i) == null && SuspendFatherNode.transform.childCount < FCList.Count)
+            {
+                GameObject gb = Instantiate(SuspendNode, SuspendFatherNode.transform);
+                gb.name = "sp" + i;
+                gb.GetComponent<SuspendRedPacket>().OnSetSuspend(FCList[i], SetSuspendPos(i));
+            }
         }
     }
 

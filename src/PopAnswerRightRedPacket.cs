@@ -192,9 +192,7 @@ public class PopAnswerRightRedPacket : MonoBehaviour
             MUIViewManager.GetInstance().Hide_Current_UIView(UI_Enum.POP, UI_Effect_Enum.NORMAL);
             return;
         }
-        // The packet's mission (the video one after an ad, which counts double) is submitted under
-        // this popup's ad tag, so the reply comes back on MsubmitNew to UserRewardCallBack.
-        MNetManager.GetInstance().Pro_Submit(SendAdNameT, UpMid, "", "", UpMid == Video_MissionId && UpMid != MissionId ? "2" : "1", Ecpm == "" ? "0" : Ecpm);
+        MNetManager.GetInstance().Pro_Submit(SendAdNameT, UpMid);
     }
 
     /// <summary>

@@ -38,12 +38,6 @@ public class PopUserReward : MonoBehaviour
             MEventControl.MRequestNextQuestion.BroadCastEvent();
         }
         this.gameObject.SetActive(false);
-        // Inside a red-packet popup this page closes the red packet, so the full-screen ad follows
-        // as it does after the packet's own close button.
-        if (transform.parent != null && transform.parent.GetComponentInParent<PopAnswerRightRedPacket>() != null)
-        {
-            MADManager._instance.OnShowQuanPin();
-        }
     }
     public void OnBtnGoTx()
     {

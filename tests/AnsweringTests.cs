@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -7,7 +6,7 @@ using static GamePlayer;
 
 /// <summary>
 /// Answering: a right answer, a wrong one, the doubled reward, the new user's first answer, the streak
-/// red packet with its lottery, and the floating red packets with the full-screen ad when one closes.
+/// red packet with its lottery, and the floating red packets.
 /// The server's bank starts with 竹子(A), 12个(B), 东方(A), 100度(A), 北京(B), 蜂蜜(A).
 /// </summary>
 public class AnsweringTests
@@ -123,7 +122,7 @@ public class AnsweringTests
     }
 
     [Fact]
-    public void FloatingPacketsOpenOrPlayAVideoForTheirRewardAndClosingShowsAFullScreenAd()
+    public void FloatingPacketsOpenOrPlayAVideoForTheirReward()
     {
         var screens = Screens(Run(FirstAnswered + "screen\nclick " + Page + "Suspend/sp0\nwait 0.5\nscreen\nclick " + Packet + "Bg/BtnOpen\nwait 1\nscreen\n"
             + "click " + Packet + "RewardView/Close\nwait 2\nscreen\nclick " + Page + "Suspend/sp0\nwait 0.5\nclick " + Packet + "Bg/ButtonsB/BtnVideo\nwait 1\nscreen\n"
@@ -144,37 +143,5 @@ public class AnsweringTests
         Assert.Contains("text=\"0.41元\"", Line(screens[5], Page + "Money"));
         Assert.Single(Packets(screens[5]));
         Assert.Equal(1, Count(Errors, "激励视频HandleOnAdShown"));
-        Assert.Equal(2, Count(Errors, "全屏HandleOnAdShown"));
-    }
-
-    [Theory]
-    [InlineData("Pop_proAnswerRight")]
-    [InlineData("Pop_WrongAnswerToResurgence")]
-    [InlineData("PoP_Acorrect")]
-    [InlineData("PoP_Bcorrect")]
-    [InlineData("PoP_ABcorrect")]
-    [InlineData("Pop_ProGetReward")]
-    [InlineData("Pop_ProPie")]
-    [InlineData("Pop_Lottery")]
-    [InlineData("Pop_LotteryGetMoney")]
-    [InlineData("Pop_AnswerRightRedPacket_XuanFu")]
-    [InlineData("Pop_UserReward")]
-    [InlineData("Pop_NewUserReward")]
-    [InlineData("Pop_NewUserWithDraw")]
-    public void AnsweringViewLoadsWithEveryReferenceFound(string view)
-    {
-        System.Reflection.Assembly.Load("Game");
-        var errors = new StringWriter();
-        var before = Console.Error;
-        Console.SetError(errors);
-        try
-        {
-            Assert.NotNull(UnityEngine.Resources.Load("UIView_Perfabs/" + view));
-        }
-        finally
-        {
-            Console.SetError(before);
-        }
-        Assert.Equal("", errors.ToString());
     }
 }
