@@ -62,4 +62,15 @@ public class StartTests
         Assert.Matches("play http://127.0.0.1:\\d+/static/silent.wav volume 0", Errors);
         Assert.Contains("play newClickButton volume 0", Errors);
     }
+
+    [Fact]
+    public void RedDotFollowsTheServersFlagAndClearsWhenItsTabOpens()
+    {
+        const string Pop = "Canvas/UIViewFather/POPUP_VIEW/", Dot = "Canvas/UIViewFather/BottomMenu/My/RedDot";
+        var screens = Screens(Run("wait 3\nscreen\nclick " + Pop + "Pop_NewUserHint/Btn\nwait 1\nclick " + Page + "BtnA\nwait 2\nclick "
+            + Pop + "Pop_proAnswerRight/NormalBg/BtnCollect\nwait 3\nscreen\nclick Canvas/UIViewFather/BottomMenu/My\nwait 2\nscreen\n"));
+        Assert.Null(GamePlayer.Line(screens[0], Dot));
+        Assert.NotNull(GamePlayer.Line(screens[1], Dot));
+        Assert.Null(GamePlayer.Line(screens[2], Dot));
+    }
 }
