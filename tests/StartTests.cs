@@ -57,10 +57,13 @@ public class StartTests
     {
         var data = NewDataDir();
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"yinXiaoKaiGuan\":0}");
-        Run("wait 3\nclick Canvas/UIViewFather/BottomMenu/Task\nwait 1\n", data);
+        const string Pop = "Canvas/UIViewFather/POPUP_VIEW/";
+        Run("wait 3\nclick " + Pop + "Pop_NewUserHint/Btn\nwait 1\nclick " + Page + "BtnA\nwait 2\nclick " + Pop + "Pop_proAnswerRight/NormalBg/BtnCollect\nwait 3\n"
+            + "click " + Page + "BtnA\nwait 2\nclick " + Page + "Suspend/sp0\nwait 1\nclick Canvas/UIViewFather/BottomMenu/Task\nwait 1\n", data);
         Assert.Contains("play newBgMusic", Errors);
         Assert.Matches("play http://127.0.0.1:\\d+/static/silent.wav volume 0", Errors);
-        Assert.Contains("play newClickButton volume 0", Errors);
+        foreach (var sound in new[] { "newClickButton", "newWin", "newLose", "newRedCome" })
+            Assert.Contains("play " + sound + " volume 0", Errors);
     }
 
     [Fact]
