@@ -561,6 +561,7 @@ public class MGameManager : MonoBehaviour
                     LhqDjs_Text.text = (float.Parse(data.data.pinMoneyCash) * 10000).ToString("f0");
                     Singleton<Model_Singleton>.Ins.strzx = (float.Parse(data.data.pinMoneyCash) * 10000).ToString("f0");
                 }
+                Singleton<MessageManager>.Ins.Sendmessage(Info_id.TaskYS, Singleton<Model_Singleton>.Ins.strys, Singleton<Model_Singleton>.Ins.strzx);
             }
             else
             {

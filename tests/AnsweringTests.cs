@@ -125,7 +125,7 @@ public class AnsweringTests
     public void FloatingPacketsOpenOrPlayAVideoForTheirReward()
     {
         var screens = Screens(Run(FirstAnswered + "screen\nclick " + Page + "Suspend/sp0\nwait 0.5\nscreen\nclick " + Packet + "Bg/BtnOpen\nwait 1\nscreen\n"
-            + "click " + Packet + "RewardView/Close\nwait 2\nscreen\nclick " + Page + "Suspend/sp0\nwait 0.5\nclick " + Packet + "Bg/ButtonsB/BtnVideo\nwait 1\nscreen\n"
+            + "click " + Packet + "RewardView/Close\nwait 2\nscreen\nclick " + Page + "Suspend/sp1\nwait 0.5\nclick " + Packet + "Bg/ButtonsB/BtnVideo\nwait 1\nscreen\n"
             + "click " + Packet + "RewardView/Close\nwait 2\nscreen\n"));
         string[] Packets(string[] s) => s.Where(l => l.StartsWith(Page + "Suspend/")).ToArray();
         Assert.Equal(3, Packets(screens[0]).Length);

@@ -73,9 +73,24 @@ namespace Player
 
         static GameObject Target(string path)
         {
-            var go = GameObject.Find(path);
+            var go = path.Contains('#') ? Nth(path) : GameObject.Find(path);
             if (go == null) Console.WriteLine("no active object at " + path);
             return go;
+        }
+
+        /// <summary>A path whose parts may say Name#N: the Nth active child of that name (rows of a list share one name).</summary>
+        static GameObject Nth(string path)
+        {
+            Transform t = null;
+            foreach (var part in path.Split('/'))
+            {
+                int i = part.LastIndexOf('#'), n = i < 0 ? 1 : int.Parse(part.Substring(i + 1));
+                var name = i < 0 ? part : part.Substring(0, i);
+                var all = t == null ? new[] { GameObject.Find(name)?.transform } : Enumerable.Range(0, t.childCount).Select(t.GetChild);
+                t = all.Where(c => c != null && c.name == name && c.gameObject.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+                if (t == null) return null;
+            }
+            return t.gameObject;
         }
 
         static void Click(string path)
