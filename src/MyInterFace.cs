@@ -63,7 +63,7 @@ public class MyInterFace : UIBase
     void Awake()
     {        
         // These handlers are added in Awake with no matching removal in the shown code.
-        Singleton<MessageManager>.Ins.EventListen(Info_id.MyForeDJS, ShowTime);//倒计时
+        Singleton<MessageManager>.Ins.EventListen(Info_id.G_ShowTips, ShowTime);//倒计时
         Singleton<MessageManager>.Ins.EventListen(Info_id.TanchuTXSM, ShowTheTips);
         Singleton<MessageManager>.Ins.EventListen(Info_id.HideTxSm, HideTheTips);
         Singleton<MessageManager>.Ins.EventListen(Info_id.ShuaXinMyMain, Init);//刷新数据
@@ -116,7 +116,7 @@ public class MyInterFace : UIBase
                     double n = TimeFormatTools.GetTimestampForNetManager(2);
                     double D = timeOne - n;
 
-                    // Static snapshot of the remaining time; Demo_LotterTime keeps it ticking via
+                    // Static snapshot of the remaining time; CountDown keeps it ticking via
                     // the CountDown_Lottery message.
                     System.DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0);
                     dt = dt.AddMilliseconds(D);

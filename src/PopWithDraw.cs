@@ -122,6 +122,9 @@ public class PopWithDraw : MonoBehaviour
         {
             Destroy(NewinsFather.transform.GetChild(m).gameObject);
         }
+        // The old buttons go at frame end; detached now, the new ones take the indexes ChangeBtnStatus reads.
+        insFather.transform.DetachChildren();
+        NewinsFather.transform.DetachChildren();
 
         if (obj != null && obj != string.Empty)
         {
