@@ -54,7 +54,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, true) { activeSelf_ = src.activeSelf_, tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name, true) { activeSelf_ = src.activeSelf_ };
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (var c in src.components.Skip(1))

@@ -196,11 +196,6 @@ namespace UnityEngine
         public void Reset() { }
     }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) => seconds = s; }
-    public sealed class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) => seconds = s; }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> p) => this.p = p; public override bool keepWaiting => !p(); }
-    public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> p) => this.p = p; public override bool keepWaiting => p(); }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -211,7 +206,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool stopped, done;
         internal int lastFrame;
@@ -224,7 +218,6 @@ namespace UnityEngine
             {
                 case null: return false;
                 case WaitForSeconds w: return Time.time + 1e-4f < resumeAt;
-                case WaitForSecondsRealtime w: return Time.time + 1e-4f < resumeAt;
                 case AsyncOperation op: return !op.isDone;
                 case Coroutine c: return !c.done && !c.stopped;
                 default: return false;
@@ -249,7 +242,6 @@ namespace UnityEngine
                 if (y is CustomYieldInstruction cy) { if (cy.keepWaiting) { stack.Push(cy); } return; }
                 waitFor = y;
                 if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
-                if (y is WaitForSecondsRealtime wr) resumeAt = Time.time + wr.seconds;
                 return;
             }
             done = true;

@@ -46,8 +46,6 @@ namespace UnityEngine
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         internal Vector3 Inverse() => new Vector3(x == 0 ? 0 : 1 / x, y == 0 ? 0 : 1 / y, z == 0 ? 0 : 1 / z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
@@ -67,22 +65,11 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-        public static Color grey => gray;
-        public static Color red => new Color(1, 0, 0);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object o) => o is Color c && c == this;
         public override int GetHashCode() => (r, g, b, a).GetHashCode();
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
-    }
-
-    public struct Color32
-    {
-        public byte r, g, b, a;
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
     }
 
     public struct Rect
@@ -112,10 +99,6 @@ namespace UnityEngine
         public static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static bool Approximately(float a, float b) => Math.Abs(a - b) < 1e-6f;
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static int RoundToInt(float f) => (int)Math.Round(f);
-        public static float Floor(float f) => (float)Math.Floor(f);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static float Min(float a, float b) => Math.Min(a, b);
         public static int Max(int a, int b) => Math.Max(a, b);
@@ -136,9 +119,6 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
         public static float deltaTime => Engine.FrameStep;
         public static float fixedDeltaTime => Engine.FrameStep;
-        public static float unscaledDeltaTime => Engine.FrameStep;
-        public static float realtimeSinceStartup => time;
-        public static float timeScale { get; set; } = 1;
     }
 
     public static class Debug
@@ -146,9 +126,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.Error.WriteLine(message);
         public static void Log(object message, Object context) => Log(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogException(Exception e) => Engine.Report(e);
     }
 
     public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer, WindowsPlayer, LinuxPlayer }
@@ -168,11 +145,7 @@ namespace UnityEngine
             }
         }
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory;
-        public static bool isEditor => false;
-        public static int targetFrameRate { get; set; }
         public static void Quit() => Engine.RequestQuit();
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class PlayerPrefs
@@ -183,15 +156,10 @@ namespace UnityEngine
             ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(File_)) : new Dictionary<string, JsonElement>();
         static void Put(string key, object value) { Data[key] = JsonSerializer.SerializeToElement(value); Save(); }
         public static void Save() => File.WriteAllText(File_, JsonSerializer.Serialize(Data));
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
         public static void SetInt(string key, int value) => Put(key, value);
-        public static void SetFloat(string key, float value) => Put(key, value);
         public static void SetString(string key, string value) => Put(key, value);
         public static int GetInt(string key, int fallback = 0) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : fallback;
-        public static float GetFloat(string key, float fallback = 0) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : fallback;
-        public static string GetString(string key, string fallback = "") => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : fallback;
     }
 
     public static class SystemInfo
@@ -208,7 +176,6 @@ namespace UnityEngine
                 return id = File.ReadAllText(file).Trim();
             }
         }
-        public static string deviceModel => "stand-in phone";
     }
 
     public static class Screen
@@ -223,10 +190,6 @@ namespace UnityEngine
     {
         public static bool multiTouchEnabled { get; set; }
         public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static Vector3 mousePosition => Vector3.zero;
-        public static int touchCount => 0;
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
@@ -255,22 +218,16 @@ namespace UnityEngine
     }
     public class AudioClip : Object
     {
-        public float length { get; internal set; } = 0.1f;
     }
-    public class TextAsset : Object { public string text { get; internal set; } = ""; }
-    public class Material : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop, playOnAwake, mute;
+        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; if (clip != null) Debug.Log($"audio {name}: play {clip.name} volume {volume}"); }
-        public void PlayOneShot(AudioClip c) { if (c != null) Debug.Log($"audio {name}: one shot {c.name}"); }
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void UnPause() => isPlaying = clip != null;
     }
 
     /// <summary>A legacy animation: playing it is recorded, as no frames are drawn here.</summary>
@@ -300,15 +257,5 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public static void ForceUpdateCanvases() { }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
-    }
-
-    public class Camera : Behaviour { public static Camera main => null; }
-
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1;
-        public bool interactable = true, blocksRaycasts = true;
     }
 }

@@ -147,10 +147,7 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material;
         public RectTransform rectTransform => transform as RectTransform;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
-        public virtual void SetAllDirty() { }
         public void SetNativeSize() { }
         protected virtual void OnPopulateMesh(VertexHelper vh) { }
     }
@@ -163,7 +160,6 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public float fillAmount = 1;
         public Type type;
-        public bool preserveAspect;
         public Sprite overrideSprite { get => sprite; set => sprite = value; }
     }
 
@@ -198,33 +194,23 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable
-    {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        bool on;
-        public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
-    }
-
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue, maxValue = 1;
-        public bool wholeNumbers;
         float current;
         public float value
         {
             get => current;
             set
             {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.RoundToInt(value) : value, minValue, maxValue);
+                var v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
             }
         }
-        public float normalizedValue { get => maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue); set => this.value = minValue + value * (maxValue - minValue); }
     }
 
     public class InputField : Selectable
@@ -233,9 +219,6 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
         public SubmitEvent onEndEdit = new SubmitEvent();
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public int characterLimit;
-        public Text textComponent;
-        public Graphic placeholder;
         string current = "";
         public string text
         {
@@ -243,15 +226,11 @@ namespace UnityEngine.UI
             set
             {
                 var v = value ?? "";
-                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
                 if (v == current) return;
                 current = v;
-                if (textComponent != null) textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }
-        public bool isFocused => false;
-        public void ActivateInputField() { }
     }
 
     public class ScrollRect : EventSystems.UIBehaviour
@@ -260,17 +239,7 @@ namespace UnityEngine.UI
         public RectTransform viewport;
         public bool horizontal, vertical = true;
         public float verticalNormalizedPosition { get; set; }
-        public float horizontalNormalizedPosition { get; set; }
-        public Vector2 normalizedPosition { get; set; }
-        public void StopMovement() { }
     }
-
-    public class Mask : EventSystems.UIBehaviour { public bool showMaskGraphic = true; }
-    public class LayoutElement : EventSystems.UIBehaviour { public float preferredWidth, preferredHeight; public bool ignoreLayout; }
-    public class ContentSizeFitter : EventSystems.UIBehaviour { }
-    public class HorizontalLayoutGroup : EventSystems.UIBehaviour { public float spacing; }
-    public class VerticalLayoutGroup : EventSystems.UIBehaviour { public float spacing; }
-    public class GridLayoutGroup : EventSystems.UIBehaviour { public Vector2 cellSize, spacing; }
 
     public static class LayoutRebuilder
     {
