@@ -1,9 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net.Http;
-using System.Text;
-using System.Threading;
 using Xunit;
 using static GamePlayer;
 
@@ -31,52 +26,16 @@ public class MoneyTests
     /// draws; in group B when another phone registered first. A later part is sent two seconds after
     /// the first screen, for countdowns that follow the clock.
     /// </summary>
-    static string Play(string script, int right = 0, int doubled = 0, string draw = null, bool groupB = false, string later = null)
-    {
-        var dir = NewDataDir();
-        File.WriteAllText(Path.Combine(dir, "device_id"), Device);
-        var listener = GameServer.Server.Start(0);
-        try
+    static string Play(string script, int right = 0, int doubled = 0, string draw = null, bool groupB = false, string later = null) =>
+        RunAfter(Device, post =>
         {
-            int port = GameServer.Server.PortOf(listener);
-            using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port) };
-            void Post(string path, string fields = "", string device = Device) =>
-                http.PostAsync(path, new StringContent("{\"device_id\":\"" + device + "\"" + fields + "}", Encoding.UTF8)).Result.EnsureSuccessStatusCode();
-            if (groupB) Post("/app_login/api/v1/register", "", "other-phone");
-            Post("/app_login/api/v1/register");
-            for (int i = 0; i < right; i++) Post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"");
-            if (doubled > 0) Post("/video/api/v1/finish", ",\"missionId\":\"watch\"");
-            for (int i = 0; i < doubled; i++) Post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\",\"multi\":\"2\"");
-            if (draw != null) Post("/luckDraw/api/v1/doLuckDraw", ",\"luckRecordId\":\"" + draw + "\"");
-            return later == null ? RunPlayer(script, port, dir) : RunInTwoParts(script, later, port, dir);
-        }
-        finally { listener.Stop(); }
-    }
-
-    static string RunInTwoParts(string first, string later, int port, string dir)
-    {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-            UseShellExecute = false, StandardOutputEncoding = Encoding.UTF8, StandardErrorEncoding = Encoding.UTF8,
-        };
-        start.Environment["GAME_DOMAIN"] = "http://127.0.0.1:" + port;
-        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = dir;
-        using var player = Process.Start(start);
-        var errors = player.StandardError.ReadToEndAsync();
-        player.StandardInput.Write(first);
-        player.StandardInput.Flush();
-        var output = new StringBuilder();
-        for (string line; (line = player.StandardOutput.ReadLine()) != null && !line.StartsWith("=== screen");) output.Append(line).Append('\n');
-        output.Append("=== screen\n");
-        Thread.Sleep(2100);
-        player.StandardInput.Write(later);
-        player.StandardInput.Close();
-        output.Append(player.StandardOutput.ReadToEnd());
-        Assert.True(player.WaitForExit(180000));
-        Errors = errors.Result;
-        return output.ToString();
-    }
+            if (groupB) post("/app_login/api/v1/register", "", "other-phone");
+            post("/app_login/api/v1/register", "", null);
+            for (int i = 0; i < right; i++) post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"", null);
+            if (doubled > 0) post("/video/api/v1/finish", ",\"missionId\":\"watch\"", null);
+            for (int i = 0; i < doubled; i++) post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\",\"multi\":\"2\"", null);
+            if (draw != null) post("/luckDraw/api/v1/doLuckDraw", ",\"luckRecordId\":\"" + draw + "\"", null);
+        }, script, later);
 
     static string Text(string[] screen, string path) => Line(screen, path)?.Split(" text=")[1];
 

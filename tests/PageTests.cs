@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net.Http;
-using System.Text;
 using Xunit;
 using static GamePlayer;
 
@@ -25,34 +23,23 @@ public class PageTests
     const string Device = "pages-phone";
 
     /// <summary>Runs the script on a phone whose user first answered, watched videos and signed in on earlier days.</summary>
-    internal static string RunAfter(string script, int answers = 0, int videos = 0, int signedDays = 0)
-    {
-        var dir = NewDataDir();
-        File.WriteAllText(Path.Combine(dir, "device_id"), Device);
-        var listener = GameServer.Server.Start(0);
-        try
+    internal static string RunAfter(string script, int answers = 0, int videos = 0, int signedDays = 0) =>
+        GamePlayer.RunAfter(Device, post =>
         {
-            int port = GameServer.Server.PortOf(listener);
-            using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port) };
-            void Post(string path, string fields = "") =>
-                http.PostAsync(path, new StringContent("{\"device_id\":\"" + Device + "\"" + fields + "}", Encoding.UTF8)).Result.EnsureSuccessStatusCode();
-            Post("/app_login/api/v1/register");
-            for (int i = 0; i < answers; i++) Post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"");
-            for (int i = 0; i < videos; i++) Post("/video/api/v1/finish", ",\"missionId\":\"watch\"");
+            post("/app_login/api/v1/register", "", null);
+            for (int i = 0; i < answers; i++) post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"", null);
+            for (int i = 0; i < videos; i++) post("/video/api/v1/finish", ",\"missionId\":\"watch\"", null);
             try
             {
                 for (int d = signedDays; d > 0; d--)
                 {
                     GameServer.Server.ClockOffset = TimeSpan.FromDays(-d);
-                    Post("/act/api/v1/sign");
+                    post("/act/api/v1/sign", "", null);
                 }
             }
             finally { GameServer.Server.ClockOffset = TimeSpan.Zero; }
-            if (signedDays > 0) Post("/act/api/v1/mobile/save", ",\"mobile\":\"13800138000\"");
-            return RunPlayer(script, port, dir);
-        }
-        finally { listener.Stop(); }
-    }
+            if (signedDays > 0) post("/act/api/v1/mobile/save", ",\"mobile\":\"13800138000\"", null);
+        }, script);
 
     [Fact]
     public void TasksTabShowsRowsCollectsATaskRewardAndGoesBackToAnswering()
