@@ -25,16 +25,23 @@ public static class Server
     /// <summary>Listens on http://127.0.0.1:PORT/ (0 = a free port), each server with its own users.</summary>
     public static HttpListener Start(int port)
     {
-        if (port == 0)
+        HttpListener listener;
+        for (int tries = 0; ; tries++)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int tried = port;
+            if (port == 0)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                tried = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + tried + "/");
+            // A free port found by the probe may be taken by another server before this one binds it.
+            try { listener.Start(); port = tried; break; }
+            catch (HttpListenerException) when (port == 0 && tries < 20) { listener.Close(); }
         }
-        var listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        listener.Start();
         var game = new Game("http://127.0.0.1:" + port + "/static/");
         var loop = new Thread(() =>
         {
