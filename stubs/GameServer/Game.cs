@@ -198,18 +198,21 @@ class Game
 
     static int Grade(int correct) => 1 + correct / 5;
     Lot Last(User u, string source) => u.Lots.LastOrDefault(l => l.Source == source);
-    Lot Open(User u, string source) { var l = Last(u, source); return l != null && !l.Drawn && l.Expires > Now ? l : null; }
+    static bool Open(Lot l) => l != null && !l.Drawn && l.Expires > Now;
+    Lot Open(User u, string source) { var l = Last(u, source); return Open(l) ? l : null; }
 
     void AddLot(User u, string source) => u.Lots.Add(new Lot { Id = nextLot++, Source = source, Expires = Now + Server.LotteryLife });
 
+    static Float FloatOf(User u, string mission) => u.Floats.FirstOrDefault(x => mission == x.Id || mission == x.Id + "_video");
+
     void AddFloat(User u) { u.FloatSeq++; u.Floats.Add(new Float { Id = "float_" + u.FloatSeq, Reward = 200 + 100 * (u.FloatSeq % 3) }); }
 
-    int Rest(User u, Tier t) => t.Limit - (u.TierUsed.TryGetValue(Key(t), out var n) ? n : 0);
+    int Rest(User u, Tier t) => t.Limit - u.TierUsed.GetValueOrDefault(Key(t));
     string Key(Tier t) => t.Once ? t.Id : t.Id + "@" + TodayKey;
     Tier NextTier(User u) => Tiers.FirstOrDefault(t => Rest(u, t) > 0) ?? Tiers[Tiers.Length - 1];
 
     bool MineFlag(User u) =>
-        u.Lots.Any(l => (!l.Drawn && l.Expires > Now) || (l.Cash != null && !l.Withdrawn && l.PrizeExpires > Now))
+        u.Lots.Any(l => Open(l) || (l.Cash != null && !l.Withdrawn && l.PrizeExpires > Now))
         || (Rest(u, Tiers[0]) > 0 && u.Coins >= Tiers[0].Coins);
 
     // ---- answer page ----
@@ -234,7 +237,7 @@ class Game
     {
         int target = grade == 1 ? 10 : 30;
         var lot = Last(u, "day" + grade + "@" + TodayKey);
-        bool open = lot != null && !lot.Drawn && lot.Expires > Now;
+        bool open = Open(lot);
         return new TaskRow
         {
             btnStatus = codes[lot == null ? 0 : open ? 1 : 2].ToString(), current = Math.Min(u.TodayRight, target), total = target,
@@ -279,8 +282,7 @@ class Game
     {
         if (mission != "answer_correct_reward")
         {
-            var f = u.Floats.FirstOrDefault(x => mission == x.Id || mission == x.Id + "_video");
-            return Ok(new { rewardCoin = f?.Reward ?? 0 });
+            return Ok(new { rewardCoin = FloatOf(u, mission)?.Reward ?? 0 });
         }
         if (result == "2")
             return Ok(new { rewardCoin = Base, errorTips = "答错了！看视频复活可保留连对并领取红包", consecutiveCount = u.Streak });
@@ -316,23 +318,26 @@ class Game
         int multi = S(r, "multi") == "2" ? 2 : 1;
         if (mission == "answer_correct_reward") return Answer(u, S(r, "quesCount"), S(r, "quesResult"), multi);
         if (S(r, "taskId") != "" || mission.StartsWith("task_")) return TaskReward(u, mission, multi);
-        var f = u.Floats.FirstOrDefault(x => mission == x.Id || mission == x.Id + "_video");
+        var f = FloatOf(u, mission);
         if (f != null)
         {
-            int m = mission == f.Id ? multi : 2;
             u.Floats.Remove(f);
-            u.Coins += f.Reward * m;
-            u.Packets++;
-            return Ok(Rewarded(u, f.Reward * m, 0, false));
+            return Pay(u, f.Reward * (mission == f.Id ? multi : 2), 0);
         }
         if (mission.StartsWith("chat_red_") && u.Chat.Any(c => c.MissionId == mission))
         {
             if (!u.Done.Add(mission)) return Fail(1, "红包已领取");
-            u.Coins += 300 * multi;
-            u.Packets++;
-            return Ok(Rewarded(u, 300 * multi, 0, false));
+            return Pay(u, 300 * multi, 0);
         }
         return Fail(1, "任务不存在");
+    }
+
+    /// <summary>A red packet paid: its coins, and one more packet towards the chat.</summary>
+    string Pay(User u, int delta, int pin)
+    {
+        u.Coins += delta;
+        u.Packets++;
+        return Ok(Rewarded(u, delta, pin, false));
     }
 
     string Answer(User u, string count, string result, int multi)
@@ -399,15 +404,12 @@ class Game
         if (row == null) return Fail(1, "任务不存在");
         if (row.btnStatus != "1") return Fail(1, row.btnStatus == "4" ? "奖励已领取" : "任务未完成");
         u.Done.Add(mission);
-        u.Coins += row.coin * multi;
-        u.Packets++;
-        return Ok(Rewarded(u, row.coin * multi, Pin(u, multi == 2), false));
+        return Pay(u, row.coin * multi, Pin(u, multi == 2));
     }
 
     string Draw(User u, string recordId)
     {
-        var lot = u.Lots.FirstOrDefault(l => l.Id.ToString() == recordId && !l.Drawn && l.Expires > Now)
-            ?? u.Lots.FirstOrDefault(l => !l.Drawn && l.Expires > Now);
+        var lot = u.Lots.FirstOrDefault(l => l.Id.ToString() == recordId && Open(l)) ?? u.Lots.FirstOrDefault(Open);
         if (lot == null) return Fail(1, "暂无抽奖机会，继续答题吧");
         lot.Drawn = true;
         int cell = u.Draws++ * 3 % Cells.Length;
@@ -492,7 +494,7 @@ class Game
         if (u.Group == "A" && u.VideoCoins < t.Need) return Fail(5, "视频币不足，多看视频攒视频币吧");
         u.Coins -= t.Coins;
         if (u.Group == "A") u.VideoCoins -= t.Need;
-        u.TierUsed[Key(t)] = (u.TierUsed.TryGetValue(Key(t), out var n) ? n : 0) + 1;
+        u.TierUsed[Key(t)] = u.TierUsed.GetValueOrDefault(Key(t)) + 1;
         return Paid(u, t.Reward, t.Coins, false);
     }
 
@@ -506,26 +508,22 @@ class Game
         return Ok(new { tips, videoFlag = 10 });
     }
 
-    object ChatData(User u, IEnumerable<Msg> list)
+    /// <summary>The messages after the given id; what is now the last one counts as seen.</summary>
+    object ChatData(User u, int after)
     {
-        var items = list.Select(m => new { id = m.Id.ToString(), name = m.Name, message = m.Text, type = m.Type, missionId = m.MissionId, avatar = Img }).ToList();
+        var items = u.Chat.Where(m => m.Id > after).Select(m => new { id = m.Id.ToString(), name = m.Name, message = m.Text, type = m.Type, missionId = m.MissionId, avatar = Img }).ToList();
         u.ChatSeen = u.Chat.Count == 0 ? 0 : u.Chat[u.Chat.Count - 1].Id;
         return new { chat = u.Packets >= 7, groupId = "g" + u.Id, groupName = "本地同城红包群", lastId = u.ChatSeen.ToString(), list = items };
     }
 
-    object ChatNews(User u, string last)
-    {
-        int after = int.TryParse(last, out var n) ? n : 0;
-        return ChatData(u, u.Chat.Where(m => m.Id > after).ToList());
-    }
+    object ChatNews(User u, string last) => ChatData(u, int.TryParse(last, out var n) ? n : 0);
 
     string ChatSend(User u, string text)
     {
         if (text.Trim() == "") return Fail(1, "消息不能为空");
         if (u.Packets < 7) return Fail(1, "累计成功领取7个红包即可发言哦");
         u.Chat.Add(new Msg { Id = u.Chat[u.Chat.Count - 1].Id + 1, Name = u.WxName ?? "用户" + u.Id, Type = "word", Text = text });
-        int seen = u.ChatSeen;
-        return Ok(ChatData(u, u.Chat.Where(m => m.Id > seen).ToList()));
+        return Ok(ChatData(u, u.ChatSeen));
     }
 
     object Barrage(User u)
