@@ -15,12 +15,16 @@ public static class GamePlayer
     public static string NewDataDir() => Directory.CreateTempSubdirectory("player").FullName;
 
     /// <summary>The player's standard output for the script; its standard error goes to Errors.</summary>
-    public static string Run(string script, string dataDir = null)
+    public static string Run(string script, string dataDir = null) =>
+        WithServer(port => RunPlayer(script, port, dataDir ?? NewDataDir()));
+
+    /// <summary>Runs this on a fresh server stand-in's port, and stops the server after.</summary>
+    static string WithServer(Func<int, string> run)
     {
         var listener = GameServer.Server.Start(0);
         try
         {
-            return RunPlayer(script, GameServer.Server.PortOf(listener), dataDir ?? NewDataDir());
+            return run(GameServer.Server.PortOf(listener));
         }
         finally
         {
@@ -36,19 +40,13 @@ public static class GamePlayer
     {
         var dir = NewDataDir();
         File.WriteAllText(Path.Combine(dir, "device_id"), device);
-        var listener = GameServer.Server.Start(0);
-        try
+        return WithServer(port =>
         {
-            int port = GameServer.Server.PortOf(listener);
             using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port) };
             before((path, fields, other) => http.PostAsync(path,
                 new StringContent("{\"device_id\":\"" + (other ?? device) + "\"" + fields + "}", Encoding.UTF8)).Result.EnsureSuccessStatusCode());
             return RunPlayer(script, port, dir, later);
-        }
-        finally
-        {
-            listener.Stop();
-        }
+        });
     }
 
     [ThreadStatic] public static string Errors;

@@ -67,8 +67,7 @@ namespace UnityEngine
             foreach (var child in src.transform.children)
             {
                 var cc = CopyTree(child.gameObject, map);
-                cc.transform.parent_ = go.transform;
-                go.transform.children.Add(cc.transform);
+                cc.transform.AttachTo(go.transform);
             }
             return go;
         }
@@ -89,7 +88,7 @@ namespace UnityEngine
             var root = Copy(original);
             root.name = original.name + "(Clone)";
             root.isAsset = false;
-            if (parent != null) { root.transform.parent_ = parent; parent.children.Add(root.transform); }
+            if (parent != null) root.transform.AttachTo(parent);
             else Engine.roots.Add(root.transform);
             root.activeSelf_ = false;
             root.SetActive(original.activeSelf_);
@@ -148,13 +147,12 @@ namespace UnityEngine
                 var nested = Cloner.Copy((GameObject)Resources.Load(view.GetString()));
                 if (e.TryGetProperty("name", out var n)) nested.name = n.GetString();
                 if (e.TryGetProperty("active", out var act)) nested.activeSelf_ = act.GetBoolean();
-                nested.transform.parent_ = parent;
-                parent.children.Add(nested.transform);
+                nested.transform.AttachTo(parent);
                 return nested;
             }
             var go = new GameObject(e.GetProperty("name").GetString(), true);
             if (e.TryGetProperty("active", out var a)) go.activeSelf_ = a.GetBoolean();
-            if (parent != null) { go.transform.parent_ = parent; parent.children.Add(go.transform); }
+            if (parent != null) go.transform.AttachTo(parent);
             if (e.TryGetProperty("components", out var comps))
                 foreach (var p in comps.EnumerateObject())
                 {

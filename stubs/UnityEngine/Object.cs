@@ -192,6 +192,8 @@ namespace UnityEngine
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public void Rotate(Vector3 euler) => localEulerAngles += euler;
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        /// <summary>Puts this under a parent as a loaded or copied hierarchy is built, with no life-cycle calls.</summary>
+        internal void AttachTo(Transform p) { parent_ = p; p.children.Add(this); }
         public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
