@@ -126,7 +126,8 @@ public class AnsweringTests
     {
         var screens = Screens(Run(FirstAnswered + "screen\nclick " + Page + "Suspend/sp0\nwait 0.5\nscreen\nclick " + Packet + "Bg/BtnOpen\nwait 1\nscreen\n"
             + "click " + Packet + "RewardView/Close\nwait 2\nscreen\nclick " + Page + "Suspend/sp1\nwait 0.5\nclick " + Packet + "Bg/ButtonsB/BtnVideo\nwait 1\nscreen\n"
-            + "click " + Packet + "RewardView/Close\nwait 2\nscreen\n"));
+            + "click " + Packet + "RewardView/Close\nwait 2\nscreen\n" + Answer("B") + Answer("A")
+            + "screen\nclick " + Page + "Suspend/sp0\nwait 0.5\nclick " + Packet + "Bg/BtnOpen\nwait 1\nscreen\n"));
         string[] Packets(string[] s) => s.Where(l => l.StartsWith(Page + "Suspend/")).ToArray();
         Assert.Equal(3, Packets(screens[0]).Length);
         Assert.Contains("text=\"+300<size=31>红包券</size>\"", Line(screens[1], Packet + "Bg/Bonus"));
@@ -143,5 +144,8 @@ public class AnsweringTests
         Assert.Contains("text=\"0.41元\"", Line(screens[5], Page + "Money"));
         Assert.Single(Packets(screens[5]));
         Assert.Equal(1, Count(Errors, "激励视频HandleOnAdShown"));
+        // The third right answer adds a packet (300) in the first free place.
+        Assert.Equal(new[] { Page + "Suspend/sp0", Page + "Suspend/sp2" }, Packets(screens[6]).Select(l => l.Split(' ')[0]).Order());
+        Assert.Contains("text=\"<size=65>+300</size> 红包券\"", Line(screens[7], Packet + "RewardView/Reward"));
     }
 }

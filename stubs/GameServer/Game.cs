@@ -27,7 +27,7 @@ class User
 class Lot { public int Id; public string Source, Cash; public DateTime Expires, PrizeExpires; public bool Drawn, Withdrawn; }
 
 class Wd { public int Id; public string Amount, Day; public int Coins; public bool Pin, Told; }
-class Float { public string Id; public int Reward; }
+class Float { public string Id; public int Reward, Place; }
 class Msg { public int Id; public string Name, Text, Type, MissionId; }
 /// <summary>A withdrawal amount: coins it costs, video coins (group A), login days and grade it needs.</summary>
 class Tier { public string Id, Reward, Tips; public int Coins, Need, Login, Grade, Limit = 1; public bool Once; }
@@ -205,7 +205,13 @@ class Game
 
     static Float FloatOf(User u, string mission) => u.Floats.FirstOrDefault(x => mission == x.Id || mission == x.Id + "_video");
 
-    void AddFloat(User u) { u.FloatSeq++; u.Floats.Add(new Float { Id = "float_" + u.FloatSeq, Reward = 200 + 100 * (u.FloatSeq % 3) }); }
+    /// <summary>A new packet takes the first place that none holds; the list stays in the order of the places.</summary>
+    void AddFloat(User u)
+    {
+        u.FloatSeq++;
+        int place = Enumerable.Range(0, u.Floats.Count + 1).First(p => u.Floats.All(f => f.Place != p));
+        u.Floats.Insert(place, new Float { Id = "float_" + u.FloatSeq, Reward = 200 + 100 * (u.FloatSeq % 3), Place = place });
+    }
 
     int Rest(User u, Tier t) => t.Limit - u.TierUsed.GetValueOrDefault(Key(t));
     string Key(Tier t) => t.Once ? t.Id : t.Id + "@" + TodayKey;
