@@ -33,6 +33,7 @@ public class GameLauncher : MonoBehaviour
         if (root.code == 0)
         {
             MPlayerDataManager.GetInstance().UserID = root.data.id;
+            MPlayerDataManager.GetInstance().UserHeadUrl = root.data.avatar;
             MainScreen.SetActive(true);
             MNetManager.GetInstance().OpenGame_Model();
         }

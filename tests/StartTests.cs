@@ -6,11 +6,16 @@ public class StartTests
 {
     const string Page = "Canvas/UIViewFather/Pages/OneView/";
 
+    /// <summary>The phone's account was bound to WeChat before this start: the my tab shows its avatar.</summary>
     [Fact]
     public void LaunchRegistersAndShowsTheFirstQuestion()
     {
-        var output = Run("wait 3\nscreen\n");
-        var screen = LastScreen(output);
+        var output = RunAfter("bound-phone", post =>
+        {
+            post("/app_login/api/v1/register", "", null);
+            post("/app_login/api/v1/bind", ",\"bind_code\":\"code1234\"", null);
+        }, "wait 3\nscreen\nclick Canvas/UIViewFather/BottomMenu/My\nwait 1\nscreen\n");
+        var screen = Screens(output)[0];
         Assert.Contains("text=\"第1题\"", Line(screen, Page + "Level"));
         Assert.Contains("text=\"已答对:0题\"", Line(screen, Page + "Correct"));
         Assert.Matches("text=\".+\"", Line(screen, Page + "Topic"));
@@ -22,6 +27,7 @@ public class StartTests
         Assert.DoesNotContain("userId\":\"\"", Errors);
         Assert.Contains("激励视频HandleOnAdLoaded", Errors);
         Assert.Contains("audio BgAudio: play newBgMusic", Errors);
+        Assert.Matches("sprite=http://127.0.0.1:\\d+/static/blank.png", Line(LastScreen(output), "Canvas/Full_MyMainUI(Clone)/Head"));
     }
 
     [Fact]
