@@ -6,7 +6,7 @@ using static GamePlayer;
 
 /// <summary>
 /// Answering: a right answer, a wrong one, the doubled reward, the new user's first answer, the streak
-/// red packet with its lottery, and the floating red packets.
+/// red packet with its lottery, the floating red packets, the hint and the interstitial between questions.
 /// The server's bank starts with 竹子(A), 12个(B), 东方(A), 100度(A), 北京(B), 蜂蜜(A).
 /// </summary>
 public class AnsweringTests
@@ -147,5 +147,28 @@ public class AnsweringTests
         // The third right answer adds a packet (300) in the first free place.
         Assert.Equal(new[] { Page + "Suspend/sp0", Page + "Suspend/sp2" }, Packets(screens[6]).Select(l => l.Split(' ')[0]).Order());
         Assert.Contains("text=\"<size=65>+300</size> 红包券\"", Line(screens[7], Packet + "RewardView/Reward"));
+    }
+
+    [Fact]
+    public void HintPlaysAnAdGreysTheWrongOptionAndASecondHintShowsTheWait()
+    {
+        var screens = Screens(Run(FirstAnswered + "click " + Page + "HintBtn\nwait 1\nscreen\nclick " + Page + "HintBtn\nwait 0.5\nscreen\n"));
+        Assert.Contains("sprite=option_gray [button disabled]", Line(screens[0], Page + "BtnA"));
+        Assert.Contains("[button]", Line(screens[0], Page + "BtnB"));
+        Assert.Matches("text=\"距离您看下次广告还差\\d+秒,请稍后再试\"", Line(screens[1], "Canvas/Tips/Node/Text"));
+        Assert.Equal(1, Count(Errors, "激励视频HandleOnAdShown"));
+    }
+
+    [Fact]
+    public void InterstitialShowsAtTheSixthQuestionAndEveryFourthAfter()
+    {
+        RunAfter("sixth-question", post =>
+        {
+            post("/app_login/api/v1/register", "", null);
+            for (int i = 0; i < 5; i++) post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"", null);
+        }, "wait 3\n" + Answer("A") + Answer("B") + Answer("A") + Answer("B"));
+        // Each question plays its voice (Q); the interstitial (I) follows a second after.
+        var shown = Errors.Split('\n').Where(l => l.Contains("silent.wav volume") || l.Contains("插屏HandleOnAdShown"));
+        Assert.Equal("QIQQQQI", string.Concat(shown.Select(l => l.Contains("silent.wav") ? "Q" : "I")));
     }
 }
