@@ -162,11 +162,7 @@ public class AnsweringTests
     [Fact]
     public void InterstitialShowsAtTheSixthQuestionAndEveryFourthAfter()
     {
-        RunAfter("sixth-question", post =>
-        {
-            post("/app_login/api/v1/register", "", null);
-            for (int i = 0; i < 5; i++) post("/mission/api/v1/submit", ",\"missionId\":\"answer_correct_reward\",\"quesResult\":\"1\"", null);
-        }, "wait 3\n" + Answer("A") + Answer("B") + Answer("A") + Answer("B"));
+        PageTests.RunAfter("wait 3\n" + Answer("A") + Answer("B") + Answer("A") + Answer("B"), answers: 5);
         // Each question plays its voice (Q); the interstitial (I) follows a second after.
         var shown = Errors.Split('\n').Where(l => l.Contains("silent.wav volume") || l.Contains("插屏HandleOnAdShown"));
         Assert.Equal("QIQQQQI", string.Concat(shown.Select(l => l.Contains("silent.wav") ? "Q" : "I")));
