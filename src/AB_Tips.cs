@@ -45,6 +45,8 @@ public class AB_Tips : UIBase
         // together.
         closebtn.onClick.AddListener(() => {
 
+            // Closed by hand, so the auto-close must not run as well while the popup fades out.
+            boo = false;
             MEventControl.MRequestNextQuestion.BroadCastEvent();
             MEventControl.MRequestAnswerViewInfo.BroadCastEvent();
             MUIViewManager.GetInstance().Hide_Current_UIView(UI_Enum.POP, UI_Effect_Enum.NORMAL);

@@ -43,6 +43,8 @@ public class A_Tips : UIBase
 
         closebtn.onClick.AddListener(() =>
         {
+            // Closed by hand, so the pending auto-hide must not close the next popup as well.
+            CancelInvoke("HideSelf");
             MUIViewManager.GetInstance().Hide_Current_UIView(UI_Enum.POP, UI_Effect_Enum.NORMAL);
             MEventControl.MRequestNextQuestion.BroadCastEvent();
             MEventControl.MRequestAnswerViewInfo.BroadCastEvent();

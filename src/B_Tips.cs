@@ -54,6 +54,8 @@ public class B_Tips : UIBase
       
 
         closebtn.onClick.AddListener(() => {
+            // Closed by hand, so the pending auto-hide must not close the next popup as well.
+            CancelInvoke("HideSelf");
             MEventControl.MRequestNextQuestion.BroadCastEvent();
             MEventControl.MRequestAnswerViewInfo.BroadCastEvent();
             MEventControl.MRedPPos.BroadCastEvent(MoneyIma.transform.position);
@@ -84,7 +86,7 @@ public class B_Tips : UIBase
 
         // The gold string is scaled by 10000 and truncated; "2" shows +20000 and "0.00015" shows
         // +1.
-        txtThree.text = $"+{(int)(float.Parse(Singleton<Bcorrect_Model>.Ins._Hint_Gold) * 10000f)}";
+        txtThree.text = $"+{(int)(float.Parse(Singleton<Bcorrect_Model>.Ins._Hint_Gold, System.Globalization.CultureInfo.InvariantCulture) * 10000f)}";
 
 
         if (Singleton<Bcorrect_Model>.Ins._HintOne == null || Singleton<Bcorrect_Model>.Ins._HintOne == "" || Singleton<Bcorrect_Model>.Ins._HintOne == string.Empty)

@@ -58,7 +58,11 @@ public class Demo_LotterTime : MonoBehaviour
             if (D3 <= 1000)
             {
                 Singleton<Lottery_Model>.Ins.TimesDJS = "0:00";
-                StopCoroutine(XXC);
+                // XXC is still null when this runs inside StartCoroutine, before its first wait.
+                if (XXC != null)
+                {
+                    StopCoroutine(XXC);
+                }
                 break;
             }
             // Adding the remaining milliseconds to a zero date formats a duration; mm wraps every

@@ -69,6 +69,13 @@ public class FullMyRedGroup : MonoBehaviour
         MEventControl.MUpdateMoney.AddEventHandler(UpdateMoney);
     }
 
+    private void OnDestroy()
+    {
+        MEventControl.MChatNews.RemoveEventHandler(Chat_NewsCallBack);
+        MEventControl.MChatChat.RemoveEventHandler(ChatSendMessage_CallBack);
+        MEventControl.MUpdateMoney.RemoveEventHandler(UpdateMoney);
+    }
+
 
 
     void Update()

@@ -20,6 +20,7 @@ public class H_BarragePer : UIBase
     private string _headstr;
     private string _txtstr;
     private RectTransform tGoRT;
+    private Sprite _headSprite;
 
     void Awake()
     {
@@ -108,7 +109,15 @@ public class H_BarragePer : UIBase
             
             Sprite tupianliga = Sprite.Create(liga, new Rect(0, 0, liga.width, liga.height), new Vector2(0.5f, 0.5f));
             tgg.GetComponent<CircleImage>().sprite = tupianliga;
+            // The pooled bubble's previous avatar goes with its texture.
+            if (_headSprite != null)
+            {
+                Destroy(_headSprite.texture);
+                Destroy(_headSprite);
+            }
+            _headSprite = tupianliga;
         }
+        www.Dispose();
 
     }
 

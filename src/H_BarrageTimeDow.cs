@@ -24,6 +24,11 @@ public class H_BarrageTimeDow : MonoBehaviour
         MEventControl.H_GetBarrageConfig.Subscribe(GetBarrageConfig);
     }
 
+    void OnDestroy()
+    {
+        MEventControl.H_GetBarrageConfig.RemoveEventHandler(GetBarrageConfig);
+    }
+
     void Start()
     {
         // The first fetch is sent before the pool exists, so the reply only fills the queue and

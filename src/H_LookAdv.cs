@@ -25,8 +25,13 @@ public class H_LookAdv : MonoBehaviour
     private H_GetMoney Script_GetMoney;
     private void Awake()
     {
-        // The ad-finished event runs LookAdv, which claims the reward.
+        // The ad-finished event runs LookAdv, which claims the reward, until this popup is gone.
         MEventControl.H_JiangXueJin.Subscribe(LookAdv);
+    }
+
+    private void OnDestroy()
+    {
+        MEventControl.H_JiangXueJin.RemoveEventHandler(LookAdv);
     }
 
 

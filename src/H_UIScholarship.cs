@@ -33,6 +33,7 @@ public class H_UIScholarship : MonoBehaviour
     private Transform fath;
 
     private H_LookAdv spr_lookAdv;
+    private GameObject currentObj;
 
     private void Start() {
         fath = GameObject.Find("Canvas").transform;
@@ -47,7 +48,12 @@ public class H_UIScholarship : MonoBehaviour
         GoToMoney.onClick.AddListener(()=> {
             // frame decides if withdrawal may open; otherwise a tip says 300 is needed.
             if (frame) {
-                GameObject currentObj = GameObject.Instantiate(gameObj,fath,false);
+                // Closing only hides the window, so it is built once and shown again after.
+                if (currentObj == null) {
+                    currentObj = GameObject.Instantiate(gameObj,fath,false);
+                } else {
+                    currentObj.SetActive(true);
+                }
                 H_ScMoney ss = currentObj.GetComponent<H_ScMoney>();
                 ss.Init(rate);
             } else {

@@ -197,8 +197,11 @@ public class MADManager : MonoBehaviour {
             jiLiAdQ.UserChoseToWatchAd();
         } else {
             //增加了确保JILITIME 大于间隔后 不弹出提示
+            // Less than a second left counts as over: the cooldown starts afresh with this video.
             if (JiLiScrrenGap - JiLITimes < 1) {
+                JiLITimes = 0;
                 JiLiCanTimeStart = false;
+                OnShowJiAD(whoToLook);
                 return;
             }
 
@@ -244,15 +247,14 @@ public class MADManager : MonoBehaviour {
 
     //信息流
     public void OnSHowXInXILIu() {
-        // A freshly created component has ShowMixViewAd called here and again after the block, so
-        // it is called twice on first use.
+        // A freshly created component is shown here, once, as the other ads are.
         if (xinXiLiuADQ == null) {
             this.gameObject.AddComponent<yuanshengXinXiLiuAD>();
             xinXiLiuADQ = this.gameObject.GetComponent<yuanshengXinXiLiuAD>();
             xinXiLiuADQ.ShowMixViewAd();
+        } else {
+            xinXiLiuADQ.ShowMixViewAd();
         }
-
-        xinXiLiuADQ.ShowMixViewAd();
     }
 
     #endregion

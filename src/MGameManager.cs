@@ -484,6 +484,8 @@ public class MGameManager : MonoBehaviour
                 HintText.transform.parent.gameObject.SetActive(true);
             }
             HintText.text = data.data.tips;
+            // Each page reply starts the swing again, so the one before is stopped first.
+            HintText.transform.parent.transform.DOKill();
             HintText.transform.parent.transform.DORotate(new Vector3(0, 0, 2), 0.5f)
                 .SetLoops(-1, LoopType.Yoyo)
                 .SetEase(Ease.OutSine)
@@ -512,6 +514,7 @@ public class MGameManager : MonoBehaviour
             Singleton<TaskModel>.Ins.Hinttxt = data.data.dayTips;
 
 
+            dayTips.transform.parent.transform.DOKill();
             dayTips.transform.parent.transform.DORotate(new Vector3(0, 0, 5), 0.5f)
                 .SetLoops(-1, LoopType.Yoyo)
                 .SetEase(Ease.OutSine)

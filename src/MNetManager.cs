@@ -105,6 +105,7 @@ public class MNetManager
         UnityWebRequest www = UnityWebRequest.Get(Url);
 
         yield return www.SendWebRequest();
+        www.Dispose();
     }
 
     IEnumerator HTTP_POST(string ApiUrl, string JsonD)
@@ -119,6 +120,9 @@ public class MNetManager
         requestPost.timeout = 10;
         //设置post请求文本头部类型
         requestPost.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
+        // Who sent a submit and which video mission finished belong to this request; a later
+        // request may change them before this reply comes.
+        string sentBy = whosendSum, videoMission = teShuchuLi;
         yield return requestPost.SendWebRequest();
 
         if (requestPost.isNetworkError || requestPost.isHttpError)
@@ -130,14 +134,20 @@ public class MNetManager
             else if (requestPost.error == "Request timeout") {
                 GTips._instance.ShowInfo("超时,请重试");
             }
+            else {
+                GTips._instance.ShowInfo("当前网络波动较大，请稍后再试");
+            }
         }
         else
         {
             //处理返回结果
             string Result_Json = requestPost.downloadHandler.text;
+            whosendSum = sentBy;
+            teShuchuLi = videoMission;
             //UI显示
             DispatchInfo(ApiUrl, Result_Json);
         }
+        requestPost.Dispose();
     }
 
     public string GetUserID()
@@ -421,9 +431,10 @@ public class MNetManager
         requestJsonData["platform"] = "a";
         requestJsonData["userId"] = MPlayerDataManager.GetInstance().UserID;
         requestJsonData["missionId"] = missionId;
-        requestJsonData["adPlatform"] = MPlayerDataManager.GetInstance().adPlatform;
-        requestJsonData["platformAdId"] = MPlayerDataManager.GetInstance().adPlatform_ID;
-        requestJsonData["adId"] = MADManager._instance.SelfAdUid;
+        // The ad given by the caller, else the last one shown.
+        requestJsonData["adPlatform"] = adPlatform != "" ? adPlatform : MPlayerDataManager.GetInstance().adPlatform;
+        requestJsonData["platformAdId"] = platformAdId != "" ? platformAdId : MPlayerDataManager.GetInstance().adPlatform_ID;
+        requestJsonData["adId"] = adID != "" ? adID : MADManager._instance.SelfAdUid;
         requestJsonData["adType"] = adType;
         if (teShuchuLi == "group_chat_reward_ecpm") {
             requestJsonData["groupId"] = groupId;
@@ -819,7 +830,8 @@ public class MNetManager
 
     public string Form_Conversion(string begin)
     {
-        var result = new Regex(@"(?i)\\[uU]([0-9a-f]{4})").Replace(begin, m => ((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString());
+        // Only an escape's own backslash counts: one that is itself escaped (\\u...) is text.
+        var result = new Regex(@"(?i)(?<!\\)((?:\\\\)*)\\[uU]([0-9a-f]{4})").Replace(begin, m => m.Groups[1].Value + ((char)Convert.ToInt32(m.Groups[2].Value, 16)).ToString());
         return result;
     }
 

@@ -158,16 +158,17 @@ public class MPlayerDataManager
 
     /// <summary>
     /// Promotes at most two tiers per call, and only when UserExp is strictly above the threshold.
-    /// Example: lv 1 with 170 exp gives lv 2 with 120, then lv 3 with 20.
+    /// Example: lv 1 with 170 exp gives lv 2 with 120, then lv 3 with 20. Tier 10, the last in
+    /// the tables, is not passed.
     /// </summary>
     public void GetIsLevelUp()
     {
-        if(GetGradeStage(UserLv) < UserExp)
+        if(UserLv < GradeStage.Length && GetGradeStage(UserLv) < UserExp)
         {
             UserExp -= GetGradeStage(UserLv);
             UserLv++;
 
-            if (GetGradeStage(UserLv) < UserExp)
+            if (UserLv < GradeStage.Length && GetGradeStage(UserLv) < UserExp)
             {
                 UserExp -= GetGradeStage(UserLv);
                 UserLv++;

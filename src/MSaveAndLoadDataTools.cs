@@ -7,13 +7,14 @@ using UnityEngine;
 //存储file类型数据 或者 播放器数据到本地
 public class MSaveAndLoadDataTools : MonoBehaviour
 {
-    MSaveAndLoadDataTools _instance;
+    static MSaveAndLoadDataTools _instance;
 
-    public MSaveAndLoadDataTools GetInstance()
+    // One shared component, on an object of its own.
+    public static MSaveAndLoadDataTools GetInstance()
     {
         if (_instance == null)
         {
-           _instance = new MSaveAndLoadDataTools();
+           _instance = new GameObject("MSaveAndLoadDataTools").AddComponent<MSaveAndLoadDataTools>();
         }
 
         return _instance;
@@ -58,7 +59,7 @@ public class MSaveAndLoadDataTools : MonoBehaviour
                         haveJson.data.list.Add(tmp.data.list[i]);
                     }
 
-                    WriteJsonData("/chat01.json", haveJson.ToString(), true);
+                    WriteJsonData("/chat01.json", JsonMapper.ToJson(haveJson), true);
                 }
                 
 

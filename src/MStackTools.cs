@@ -4,13 +4,14 @@ using UnityEngine;
 
 public class MStackTools : MonoBehaviour
 {
-    MStackTools _instance;
+    static MStackTools _instance;
 
-    public MStackTools GetInstatnce()
+    // One shared component, on an object of its own, so that its Start fills the stack.
+    public static MStackTools GetInstatnce()
     {
         if (_instance == null)
         {
-            _instance = new MStackTools();
+            _instance = new GameObject("MStackTools").AddComponent<MStackTools>();
         }
 
         return _instance;

@@ -313,9 +313,10 @@ public class MUIViewManager
     public GameObject Show_UIView(string name, UI_Enum uiType = UI_Enum.POP, UI_Effect_Enum uiEffect = UI_Effect_Enum.NORMAL)
     {
         // Unity's overloaded null check is true for a destroyed root too, so a root lost with its
-        // scene is rebuilt here.
+        // scene is rebuilt here, and the pop-ups queued under the old one go with it.
         if(_UI_Father == null)
         {
+            _UI_Queue.Clear();
             Init();
         }
 
@@ -325,6 +326,17 @@ public class MUIViewManager
                 var findObj = _Pop.transform.Find(name);
                 if (findObj)
                 {
+                    // A view already queued is not queued twice: shown again at the head, left
+                    // waiting behind it.
+                    if (_UI_Queue.Contains(findObj.gameObject))
+                    {
+                        if (_UI_Queue.Peek() == findObj.gameObject)
+                        {
+                            findObj.gameObject.SetActive(false);
+                            ShowEffect(findObj.gameObject, uiEffect);
+                        }
+                        return findObj.gameObject;
+                    }
                     // Kept inactive so it stays hidden if it has to wait behind other queued
                     // pop-ups.
                     findObj.gameObject.SetActive(false);
@@ -400,6 +412,15 @@ public class MUIViewManager
     /// <param name="obj"></param>
     void ShowEffect(GameObject obj,UI_Effect_Enum ueType = UI_Effect_Enum.NORMAL)
     {
+        // A hide still fading out would deactivate the view once it is shown again.
+        if (obj.GetComponent<Image>() != null)
+        {
+            obj.GetComponent<Image>().DOKill();
+        }
+        if (obj.GetComponent<RawImage>() != null)
+        {
+            obj.GetComponent<RawImage>().DOKill();
+        }
 
         #region 弹出的均先透明化
         // With NORMAL, the background alpha is set to 0.5 before activation and then faded to 0.85

@@ -175,5 +175,6 @@ public class MessageBody : MonoBehaviour
             Sprite tSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             tgg.GetComponent<CircleImage>().sprite = tSprite;//传进来方式很重要，最开始用url是错的，必须在外面自己获取图片
         }
+        www.Dispose();
     }
 }

@@ -98,7 +98,7 @@ public class MyInterFace : UIBase
         MyLv.text = "LV" + Singleton<MyFace_Model>.Ins.GetUserGrade().ToString();
         StartCoroutine(LoadImageFromHttp(Myhead.gameObject, MPlayerDataManager.GetInstance().UserHeadUrl));
 
-        if (lotteryList != null)
+        if (lotteryList != null && lotteryList.Count > 0)
         {
             // With two or more entries, entry 0 drives LotterOne and entry 1 drives LotterTow;
             // with exactly one entry only LotterTow is filled and LotterOne stays hidden.
@@ -136,8 +136,9 @@ public class MyInterFace : UIBase
                 }
                 else
                 {
-                    LotterOne.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[0].current;
+                    // The maximum goes first: the value is clamped to the maximum it is set under.
                     LotterOne.transform.Find("Slider").GetComponent<Slider>().maxValue = lotteryList[0].total;
+                    LotterOne.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[0].current;
                 }
 
                 LotterOne.transform.Find("Hind").GetComponent<Text>().text = lotteryList[0].desc;
@@ -190,8 +191,8 @@ public class MyInterFace : UIBase
                 }
                 else
                 {
-                    LotterTow.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[1].current;
                     LotterTow.transform.Find("Slider").GetComponent<Slider>().maxValue = lotteryList[1].total;
+                    LotterTow.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[1].current;
                 }
 
                 LotterTow.transform.Find("Hind").GetComponent<Text>().text = lotteryList[1].desc;
@@ -232,9 +233,9 @@ public class MyInterFace : UIBase
             }
             else
             {
-                //进度条
-                LotterTow.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[0].current;
-                LotterTow.transform.Find("Slider").GetComponent<Slider>().maxValue = lotteryList[0].total;
+                //进度条 (a total of 0 shows a full bar, as above)
+                LotterTow.transform.Find("Slider").GetComponent<Slider>().maxValue = lotteryList[0].total == 0 ? 1 : lotteryList[0].total;
+                LotterTow.transform.Find("Slider").GetComponent<Slider>().value = lotteryList[0].total == 0 ? 1 : lotteryList[0].current;
 
                 LotterTow.transform.Find("Hind").GetComponent<Text>().text = lotteryList[0].desc;
                 LotterTow.transform.Find("Btn").GetComponent<Button>().onClick.RemoveAllListeners();
@@ -296,6 +297,8 @@ public class MyInterFace : UIBase
         Canvas.ForceUpdateCanvases();
     }
 
+    Sprite headSprite;//上次加载的头像
+
     IEnumerator LoadImageFromHttp(GameObject tgg, string url)
     {
         // WWW yields until done; the avatar is replaced only on success, and failures keep the
@@ -308,7 +311,15 @@ public class MyInterFace : UIBase
             Texture2D head = www.texture;
             Sprite temSprite = Sprite.Create(head, new Rect(0, 0, head.width, head.height), new Vector2(0.5f, 0.5f));
             tgg.GetComponent<CircleImage>().sprite = temSprite;
+            // The avatar loaded before this one goes with its texture.
+            if (headSprite != null)
+            {
+                Destroy(headSprite.texture);
+                Destroy(headSprite);
+            }
+            headSprite = temSprite;
         }
+        www.Dispose();
     }
 
     // Start is called before the first frame update

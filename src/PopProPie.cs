@@ -77,7 +77,7 @@ public class PopProPie : MonoBehaviour
 
         // The balance is in yuan; 0.12 shows as 1200 coins, 40.00% of the bar, and 1800 coins
         // still needed.
-        money = float.Parse(balanceMoney);
+        money = float.Parse(balanceMoney, System.Globalization.CultureInfo.InvariantCulture);
         CoinsText.text = (money * 10000f).ToString("f0");
         BalanceText.text = "约" + money.ToString("f2") + "元";
         if (Slider3000)

@@ -107,6 +107,7 @@ public class PopUserReward : MonoBehaviour
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 tgg.GetComponent<CircleImage>().sprite = sprite;
             }
+            www.Dispose();
         }
     private void OnEnable() {
         for (int i = 0; i < PreFather.transform.childCount; i++)

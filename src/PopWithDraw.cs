@@ -160,7 +160,8 @@ public class PopWithDraw : MonoBehaviour
                         break;
                     }
                 }
-                if (root.data.videoShow)
+                // With every tier used up no tier is chosen, and the status is left as it is.
+                if (root.data.videoShow && currentCanTx >= 0)
                 {
 
                     // The tier reward is in yuan and coins are 10000 per yuan, so a reward of 0.3

@@ -15,18 +15,20 @@ public class PopWithDrawRecord : MonoBehaviour
 
     private void Awake()
     {
-        // The subscription is made in Awake, before the OnEnable request, so the reply is not
-        // missed.
+        // The subscription is made before the OnEnable request, so the reply is not missed; it
+        // lasts while the popup is shown.
         MEventControl.MWithDrawGetInfo.Subscribe(TxRecordCallBack);
     }
 
     private void OnEnable()
     {
+        MEventControl.MWithDrawGetInfo.AddEventHandler(TxRecordCallBack);
         MNetManager.GetInstance().WithDraw_GetInfo();
     }
 
     private void OnDisable()
     {
+        MEventControl.MWithDrawGetInfo.RemoveEventHandler(TxRecordCallBack);
     }
 
     //设置提现界面信息

@@ -55,9 +55,12 @@ public class TaskMain : UIBase
                 BottomBtn[i].gameObject.transform.localScale = new Vector3(1, 1, 1);
             }
         }
-        // GetTaskListData returns null when the list is empty, and _list[0] below is read without
-        // a check.
+        // GetTaskListData returns null when the list is empty: then there is nothing to show.
         _list = Singleton<TaskModel>.Ins.GetTaskListData();
+        if (_list == null)
+        {
+            return;
+        }
 
         TopMoney.text = _list[0].desc;
         // A total of 0 would give a slider with max 0, so the bar is shown as full with 1/1.
@@ -137,9 +140,12 @@ public class TaskMain : UIBase
                 break;
         }
 
-        // This sprite is assigned after the switch and so replaces whichever sprite the switch
-        // set.
-        GetMoneyBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>("H_Images/TaskIma/Immediate withdrawal");
+        // Only a top task ready to withdraw shows the withdrawal image; the others keep the
+        // sprite the switch set.
+        if (_list[0].btnStatus == "3")
+        {
+            GetMoneyBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>("H_Images/TaskIma/Immediate withdrawal");
+        }
         // Rows from the previous Init are destroyed before new ones are made, so rows never pile
         // up.
         if (objLists != null || objLists.Count != 0)

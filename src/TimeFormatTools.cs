@@ -88,8 +88,8 @@ public class TimeFormatTools
     /// <returns>long</returns>
     public long ConvertDateTimeToInt(System.DateTime time)
     {
-        //返回时间戳（秒）
-        return (long)((time.Ticks - 621356256000000000) * 0.0000001);
+        //返回时间戳（秒）: the time in UTC less the ticks of 1970-01-01 00:00 UTC, in any time zone
+        return (long)((time.ToUniversalTime().Ticks - 621355968000000000) * 0.0000001);
     }
 
 

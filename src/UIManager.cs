@@ -40,8 +40,10 @@ public class UIManager : Singleton<UIManager>
                 {
                     Debug.Log("<color=red>" + name + "没找到脚本，检查是否继承了UIBase或者根本就没有这个脚本</color>");
                 }
-
-                UI_Dic.Add(name, tUI);
+                else
+                {
+                    UI_Dic.Add(name, tUI);
+                }
             }
         }
         else

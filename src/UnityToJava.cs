@@ -103,10 +103,9 @@ public class UnityToJava : MonoBehaviour
     /// <returns></returns>
     public void AppLogOnEventV3(string eventParms)
     {
-        // The eventParms argument is not passed on; the Java method is called with no arguments.
         string tt = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
-            javaObject.Call("AppLogOnEventV3");
+            javaObject.Call("AppLogOnEventV3", eventParms);
     }
 
 
@@ -114,7 +113,7 @@ public class UnityToJava : MonoBehaviour
     {
         string tt = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
-            javaObject.Call("AppLogSetUserUniqueID");
+            javaObject.Call("AppLogSetUserUniqueID", eventParms);
     }
 
     /// <summary>
@@ -128,8 +127,8 @@ public class UnityToJava : MonoBehaviour
         GTips._instance.ShowInfo("跳转微信中");
         // Must be set before bindWeChat, because ReceiveWXCode reads it when the code comes back.
         whoSBind = bind;
-        // Unlike the other calls this has no Android platform check.
-        javaObject.Call("bindWeChat");
+        if (Application.platform == RuntimePlatform.Android)
+            javaObject.Call("bindWeChat");
     }
 
     public void ReceiveWXCode(string code)
@@ -164,9 +163,7 @@ public class UnityToJava : MonoBehaviour
 
     public void StatisticsSDKOnEvent(string id)
     {
-        // This one-argument overload calls the Java method StatisticsSDKOnProfileSignIn, not
-        // StatisticsSDKOnEvent like the two-argument overload.
-        javaObject.Call("StatisticsSDKOnProfileSignIn", id);
+        javaObject.Call("StatisticsSDKOnEvent", id);
     }
 
 

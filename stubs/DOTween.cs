@@ -4,8 +4,8 @@
 // scale or a Graphic's alpha. Start values are read when a tween first plays, as the library does;
 // a tween of duration 0 sets its end value at once and completes on the next frame. Loops (-1 is
 // endless, Yoyo plays every other loop backwards), ChangeStartValue, onComplete/OnComplete (once per
-// completion), Kill, Restart (with a new delay) and DORestart are kept. A tween whose target has been
-// destroyed is dropped.
+// completion), Kill, DOKill, Restart (with a new delay) and DORestart are kept. A tween whose target
+// has been destroyed is dropped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -175,6 +175,14 @@ namespace DG.Tweening
 
         public static Tweener DOFade(this Graphic g, float endValue, float duration) =>
             new Tweener(g, () => Vector3.one * g.color.a, v => g.color = new Color(g.color.r, g.color.g, g.color.b, v.x), Vector3.one * endValue, duration);
+
+        /// <summary>Kills every live tween whose target is this component; returns how many.</summary>
+        public static int DOKill(this Component target)
+        {
+            var mine = Tween.active.Where(t => ReferenceEquals(t.target, target)).ToList();
+            foreach (var t in mine) t.Kill();
+            return mine.Count;
+        }
 
         /// <summary>Restarts every live tween whose target is this component; returns how many.</summary>
         public static int DORestart(this Component target, bool includeDelay = true)

@@ -95,6 +95,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
+            if (!(obj is GameObject) && !(obj is Component)) { obj.destroyed = true; return; } // a texture, sprite or clip
             if (obj is Component comp && !(obj is Transform))
             {
                 if (comp is MonoBehaviour mb && comp.gameObject.activeInHierarchy && mb.enabled) Call(mb, "OnDisable");

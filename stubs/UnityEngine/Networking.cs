@@ -87,7 +87,7 @@ namespace UnityEngine
 {
     public enum AudioType { UNKNOWN, MPEG, WAV, OGGVORBIS }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Networking.UnityWebRequest request;
         readonly Networking.UnityWebRequestAsyncOperation op;
@@ -114,5 +114,6 @@ namespace UnityEngine
         }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType type) => new AudioClip { name = url };
         public AudioClip GetAudioClip() => GetAudioClip(false, false, AudioType.UNKNOWN);
+        public void Dispose() => request.Dispose();
     }
 }
