@@ -42,6 +42,10 @@ public class RedDot_Singleton : Singleton<RedDot_Singleton>
                 Debug.LogError("传入了不符合的Index");
                     break;
         }
+        // A dot registered after the server's reply follows the flags stored from it.
+        if (data != null) {
+            ShowRedDotTorF(data);
+        }
     }
 
     /// <summary>
