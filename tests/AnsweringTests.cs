@@ -80,6 +80,20 @@ public class AnsweringTests
     }
 
     [Fact]
+    public void ATipClosedBeforeItHidesItselfLeavesThePopupOpenedNextAlone()
+    {
+        // With 2000 pin-money coins a doubled answer fills the pie, whose button shows tip B; with
+        // the pie full the next doubled answer, after the video's cooldown, shows tip A. Each tip
+        // is closed at once and the pin-money popup opened after it.
+        const string CloseAndOpen = "wait 0.5\nclick {0}/Close\nwait 0.2\nclick " + Page + "PinMoney\nwait 1.5\nscreen\n";
+        var output = MoneyTests.Play("wait 3\nclick " + Page + "BtnA\nwait 2\nclick " + Right + "BtnVideo\nwait 1\nclick " + Pop + "Pop_ProPie/BtnMakeMoney\n"
+            + string.Format(CloseAndOpen, Pop + "PoP_Bcorrect") + "click " + Pop + "Pop_ProPie_LHQ/BtnMakeMoney\nwait 10\nclick " + Page + "BtnB\nwait 2\nclick "
+            + Right + "BtnVideo\n" + string.Format(CloseAndOpen, Pop + "PoP_Acorrect"), right: 1, doubled: 2);
+        Assert.DoesNotContain("no active object", output);
+        Assert.All(Screens(output), s => Assert.NotNull(Line(s, Pop + "Pop_ProPie_LHQ")));
+    }
+
+    [Fact]
     public void NewUserIsGuidedToOptionAAndTheFirstAnswerIsAlwaysRight()
     {
         var screens = Screens(Run("wait 3\nscreen\nclick " + Pop + "Pop_NewUserHint/Btn\nwait 1\nscreen\nclick " + Page + "BtnB\nwait 2\nscreen\n"

@@ -26,7 +26,7 @@ public class MoneyTests
     /// draws; in group B when another phone registered first. A later part is sent two seconds after
     /// the first screen, for countdowns that follow the clock.
     /// </summary>
-    static string Play(string script, int right = 0, int doubled = 0, string draw = null, bool groupB = false, string later = null) =>
+    internal static string Play(string script, int right = 0, int doubled = 0, string draw = null, bool groupB = false, string later = null) =>
         RunAfter(Device, post =>
         {
             if (groupB) post("/app_login/api/v1/register", "", "other-phone");
@@ -60,7 +60,8 @@ public class MoneyTests
     [Fact]
     public void DailyBoardShowsBothGradesTipsOnTheUnreachedOneAndOpensTheLotteryOnTheOpenOne()
     {
-        var s = Screens(Play("wait 3\nclick " + Page + "DayBoard\nwait 1\nscreen\nclick " + Board + "Two/Btn\nwait 0.5\nscreen\nclick " + Board + "One/Btn\nwait 1\nscreen\n", right: 10));
+        // Tapped twice, closed and opened again at once, the board is shown once and stays.
+        var s = Screens(Play("wait 3\nclick " + Page + "DayBoard\nclick " + Page + "DayBoard\nwait 1\nclick " + Board + "Close\nclick " + Page + "DayBoard\nwait 1\nscreen\nclick " + Board + "Two/Btn\nwait 0.5\nscreen\nclick " + Board + "One/Btn\nwait 1\nscreen\n", right: 10));
         Assert.Equal("\"<color=red>10</color>/10   今日答对10题可抽奖提现\"", Text(s[0], Board + "One/Text"));
         Assert.Equal("\"抽奖\"", Text(s[0], Board + "One/Btn/Text"));
         Assert.Contains("sprite=Yellownormal [button]", Line(s[0], Board + "One/Btn"));
@@ -156,6 +157,8 @@ public class MoneyTests
         var s = Screens(output);
         const string Time = "\"本次抽奖机会即将失效，剩余<color=red>\\d\\d:\\d\\d</color>\"";
         Assert.Matches(Time, Text(s[0], My + "Lottery/One/Time"));
+        Assert.Contains("slider=10/10", Line(s[0], My + "Lottery/One/Slider"));
+        Assert.Contains("slider=10/30", Line(s[0], My + "Lottery/Two/Slider"));
         Assert.Matches(Time, Text(s[1], My + "Lottery/One/Time"));
         Assert.NotEqual(Text(s[0], My + "Lottery/One/Time"), Text(s[1], My + "Lottery/One/Time"));
         Assert.Equal("\"0.3元\"", Text(s[0], Item + "/Moneys"));

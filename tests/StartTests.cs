@@ -28,6 +28,12 @@ public class StartTests
         Assert.Contains("激励视频HandleOnAdLoaded", Errors);
         Assert.Contains("audio BgAudio: play newBgMusic", Errors);
         Assert.Matches("sprite=http://127.0.0.1:\\d+/static/blank.png", Line(LastScreen(output), "Canvas/Full_MyMainUI(Clone)/Head"));
+        // With no server at that address, the launch tells the user instead of waiting in silence.
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int closed = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Assert.Contains("text=\"当前网络波动较大，请稍后再试\"", Line(LastScreen(RunPlayer("wait 1\nscreen\n", closed, NewDataDir())), "Canvas/Tips/Node/Text"));
     }
 
     [Fact]
