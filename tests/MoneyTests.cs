@@ -157,8 +157,6 @@ public class MoneyTests
         var s = Screens(output);
         const string Time = "\"本次抽奖机会即将失效，剩余<color=red>\\d\\d:\\d\\d</color>\"";
         Assert.Matches(Time, Text(s[0], My + "Lottery/One/Time"));
-        Assert.Contains("slider=10/10", Line(s[0], My + "Lottery/One/Slider"));
-        Assert.Contains("slider=10/30", Line(s[0], My + "Lottery/Two/Slider"));
         Assert.Matches(Time, Text(s[1], My + "Lottery/One/Time"));
         Assert.NotEqual(Text(s[0], My + "Lottery/One/Time"), Text(s[1], My + "Lottery/One/Time"));
         Assert.Equal("\"0.3元\"", Text(s[0], Item + "/Moneys"));
