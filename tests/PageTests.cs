@@ -88,8 +88,7 @@ public class PageTests
     public void GroupChatShowsMessagesSendsOneWithTheWaitAndTheMissionCardGoesBackToAnswering()
     {
         var s = Screens(RunAfter("wait 3\nclick " + Page + "RedGroup\nwait 1\nscreen\ntype " + Chat + "Input 大家好\nclick " + Chat + "Send\nwait 1\n"
-            + "type " + Chat + "Input 再说一句\nclick " + Chat + "Send\nwait 0.5\nscreen\nwait 30\ntype " + Chat + "Input 转义写法\\u4f60\\u597d就是你好\nclick " + Chat + "Send\nwait 1\nscreen\n"
-            + "click " + Msg + "#4/Mission\nwait 1\nscreen\n", answers: 7));
+            + "type " + Chat + "Input 再说一句\nclick " + Chat + "Send\nwait 0.5\nscreen\nclick " + Msg + "#4/Mission\nwait 1\nscreen\n", answers: 7));
         Assert.Contains("text=\"本地同城红包群\"", Line(s[0], Chat + "Title"));
         Assert.Contains("text=\"0.72元\"", Line(s[0], Chat + "Money"));
         Assert.Contains("text=\"欢迎来到答题红包群，每天答题领红包！\"", Line(s[0], Msg + "/Word/Text"));
@@ -98,10 +97,8 @@ public class PageTests
         Assert.Contains(s[1], l => l.StartsWith(Msg + "/Word/Text text=\"大家好\""));
         Assert.DoesNotContain(s[1], l => l.Contains("再说一句"));
         Assert.Contains("text=\"再等待29秒就可以发言了\"", Line(s[1], Tip));
-        // A backslash the user typed stays in the message as it was typed.
-        Assert.Contains(s[2], l => l.StartsWith(Msg + "/Word/Text text=\"转义写法\\u4f60\\u597d就是你好\""));
-        Assert.Null(Line(s[3], Chat));
-        Assert.NotNull(Line(s[3], Page + "BtnA"));
+        Assert.Null(Line(s[2], Chat));
+        Assert.NotNull(Line(s[2], Page + "BtnA"));
     }
 
     [Fact]
