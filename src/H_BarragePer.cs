@@ -41,12 +41,12 @@ public class H_BarragePer : UIBase
     /// 弹幕预制件  初始化
     /// </summary>
     /// <param name="_headtxt">头像路径</param>
-    /// <param name="_txtxtx">文字内容</param>
-    public void ModelInit(string _headtxt,string _txtxtx)
+    /// <param name="_contenttxt">文字内容</param>
+    public void ModelInit(string _headtxt,string _contenttxt)
     {
 
        _headstr = _headtxt;
-       _txtstr = _txtxtx;
+       _txtstr = _contenttxt;
     }
 
     
@@ -96,7 +96,7 @@ public class H_BarragePer : UIBase
        
     }
 
-    IEnumerator RequestAvatar(GameObject tgg, string url)
+    IEnumerator RequestAvatar(GameObject headObject, string url)
     {
         WWW www = new WWW(url);
         yield return www;
@@ -108,7 +108,7 @@ public class H_BarragePer : UIBase
             Texture2D liga = www.texture;
             
             Sprite tupianliga = Sprite.Create(liga, new Rect(0, 0, liga.width, liga.height), new Vector2(0.5f, 0.5f));
-            tgg.GetComponent<CircleImage>().sprite = tupianliga;
+            headObject.GetComponent<CircleImage>().sprite = tupianliga;
             // The pooled bubble's previous avatar goes with its texture.
             if (_headSprite != null)
             {

@@ -854,7 +854,7 @@ public class MGameManager : MonoBehaviour
         EmbedSdk.Api.Embed.Instance.ReportStartPlay(mD.currentLevel + "");
     }
 
-    IEnumerator ott()
+    IEnumerator StopComboShakeLater()
     {
         yield return new WaitForSeconds(3.7f);
         tComboNode.Kill();

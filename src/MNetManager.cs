@@ -529,8 +529,8 @@ public class MNetManager
         //生成sign
         string sign_mess = "channel=" + requestJsonData["channel"].ToString() + "&" + "package_name=" + requestJsonData["package_name"].ToString() + "&" + "device_id" + requestJsonData["device_id"].ToString() + "&" + "timestamp" + requestJsonData["timestamp"].ToString() + "&" + "body=" + bodyIsT.ToString();
         requestJsonData["sign"] = AMD5.GetInstance().GetMD5Hash(AMD5.GetInstance().CreatorMd5(), sign_mess);
-        string GetMyMoney_Config = Form_Conversion(requestJsonData.ToJson());
-        CoroutineManager.DoCoroutine(HTTP_POST(OpenGameModel, GetMyMoney_Config));
+        string OpenGameIsT = Form_Conversion(requestJsonData.ToJson());
+        CoroutineManager.DoCoroutine(HTTP_POST(OpenGameModel, OpenGameIsT));
     }
 
     //奖学金ScholarshipModel  /act/api/v1/scholar/ship/list

@@ -161,7 +161,7 @@ public class MessageBody : MonoBehaviour
     /// <summary>
     /// 获取网络头像
     /// </summary>
-    private IEnumerator DownloadImageForNetWork(GameObject tgg, string url)
+    private IEnumerator DownloadImageForNetWork(GameObject headObject, string url)
     {
         WWW www = new WWW(url);
         yield return www;
@@ -173,7 +173,7 @@ public class MessageBody : MonoBehaviour
             Texture2D texture = www.texture;
             // The sprite covers the whole texture, with its pivot at the centre.
             Sprite tSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-            tgg.GetComponent<CircleImage>().sprite = tSprite;//传进来方式很重要，最开始用url是错的，必须在外面自己获取图片
+            headObject.GetComponent<CircleImage>().sprite = tSprite;//传进来方式很重要，最开始用url是错的，必须在外面自己获取图片
         }
         www.Dispose();
     }

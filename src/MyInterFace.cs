@@ -299,7 +299,7 @@ public class MyInterFace : UIBase
 
     Sprite headSprite;//上次加载的头像
 
-    IEnumerator LoadImageFromHttp(GameObject tgg, string url)
+    IEnumerator LoadImageFromHttp(GameObject headObject, string url)
     {
         // WWW yields until done; the avatar is replaced only on success, and failures keep the
         // current image.
@@ -310,7 +310,7 @@ public class MyInterFace : UIBase
             print("---load Succeed---");
             Texture2D head = www.texture;
             Sprite temSprite = Sprite.Create(head, new Rect(0, 0, head.width, head.height), new Vector2(0.5f, 0.5f));
-            tgg.GetComponent<CircleImage>().sprite = temSprite;
+            headObject.GetComponent<CircleImage>().sprite = temSprite;
             // The avatar loaded before this one goes with its texture.
             if (headSprite != null)
             {
@@ -430,9 +430,9 @@ public class MyInterFace : UIBase
             if (errorDto.tipType == "login")
             {                
                 TipsOne.gameObject.SetActive(true);
-                Slider temsdfg = TipsOne.transform.Find("Slider").GetComponent<Slider>();
-                temsdfg.maxValue = errorDto.totalLogin;
-                temsdfg.value = errorDto.currentLogin;
+                Slider slider = TipsOne.transform.Find("Slider").GetComponent<Slider>();
+                slider.maxValue = errorDto.totalLogin;
+                slider.value = errorDto.currentLogin;
 
                 TipsOne.transform.Find("TxtTS").GetComponent<Text>().text = errorDto.loginTips;
                 // A totalLogin of 0 yields NaN or Infinity in the percent text.
@@ -445,11 +445,11 @@ public class MyInterFace : UIBase
             {
                 TipsTwo.gameObject.SetActive(true);              
 
-                Slider temsdfg = TipsTwo.transform.Find("Slider1").GetComponent<Slider>();
+                Slider slider = TipsTwo.transform.Find("Slider1").GetComponent<Slider>();
                 // The grade target is fixed at 30 here rather than taken from targetUserGrade;
                 // grade 15 shows 50%.
-                temsdfg.maxValue = 30;
-                temsdfg.value = errorDto.userGrade;
+                slider.maxValue = 30;
+                slider.value = errorDto.userGrade;
 
                 TipsTwo.transform.Find("TxtJD1").GetComponent<Text>().text = (errorDto.userGrade*1.0/30.0*100)+ "%";
                 TipsTwo.transform.Find("TxtTS").GetComponent<Text>().text = "【当前个人等级】：" + errorDto.userGrade;

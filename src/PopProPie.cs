@@ -70,7 +70,7 @@ public class PopProPie : MonoBehaviour
         }
         else
         {
-            objjj = pageRoT;
+            pageJson = pageRoT;
             pageRo = JsonMapper.ToObject<RootObject>(pageRoT);
             balanceMoney = pageRo.data.pinMoneyCash;
         }
@@ -142,7 +142,7 @@ public class PopProPie : MonoBehaviour
         }
     }
     
-    private string objjj = "";
+    private string pageJson = "";
     private string balanceMoney = "";
     #region Call Back
     //绑定微信回调

@@ -94,7 +94,7 @@ public class PopUserReward : MonoBehaviour
             StartCoroutine(LOadIcon(clone.transform.GetChild(0).gameObject,avatarList[i]));
         }
     }
-    private IEnumerator LOadIcon(GameObject tgg,string url)
+    private IEnumerator LOadIcon(GameObject headObject,string url)
         {
             var www = new WWW(url);
             yield return www;
@@ -105,7 +105,7 @@ public class PopUserReward : MonoBehaviour
                 Texture2D texture = www.texture;
                 //  图片转精灵
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-                tgg.GetComponent<CircleImage>().sprite = sprite;
+                headObject.GetComponent<CircleImage>().sprite = sprite;
             }
             www.Dispose();
         }
