@@ -3,7 +3,7 @@ using UnityEngine;
 public class BezierUtils
 {
     // 计算贝塞尔曲线任意点对应得坐标
-    private static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    private static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         //公式核心 根据t 计算曲线上对应的点
         float u = 1 - t;
@@ -30,7 +30,7 @@ public class BezierUtils
             // segmentNum of 0 gives an empty array.
             float t = i / (float)segmentNum;
             //通过 公式计算 t对应的曲线点位置
-            Vector3 pixel = CalculateCubicBezierPoint(t, startPoint, controlPoint, endPoint);
+            Vector3 pixel = CalculateQuadraticBezierPoint(t, startPoint, controlPoint, endPoint);
             //存储到数组中
             path[i - 1] = pixel;
         }

@@ -17,7 +17,7 @@ public class SuspendRedPacket : MonoBehaviour
     public bool playAwake;//播放显示抖动
     Vector3 originPosition;//创建之前的位置
     float tick;
-    float amplitude;
+    float angularSpeed;
     bool animate;//游动开关
     private void Start()
     {
@@ -38,9 +38,9 @@ public class SuspendRedPacket : MonoBehaviour
     {
         if (animate)
         {
-            // amplitude is 2π/frequency per second, so one full circle takes `frequency` seconds.
+            // angularSpeed is 2π/frequency per second, so one full circle takes `frequency` seconds.
             // For example, frequency 2 gives π per second and one loop every 2 seconds.
-            tick += Time.fixedDeltaTime * amplitude;
+            tick += Time.fixedDeltaTime * angularSpeed;
             Vector3 nextPos = new Vector3(Mathf.Cos(tick) * offset.x, Mathf.Sin(tick) * offset.y, 0f);
             transform.localPosition = originPosition + nextPos;
         }
@@ -62,7 +62,7 @@ public class SuspendRedPacket : MonoBehaviour
 
         // A random start phase keeps packets spawned together from moving in step.
         tick = Random.Range(0f, 2 * Mathf.PI);
-        amplitude = Mathf.PI * 2f / frequency;
+        angularSpeed = Mathf.PI * 2f / frequency;
         animate = playAwake;
 
     }
