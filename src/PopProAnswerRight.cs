@@ -59,11 +59,11 @@ public class PopProAnswerRight : MonoBehaviour
              .SetLoops(12,LoopType.Yoyo)
              .SetEase(Ease.InOutQuad)
              .ChangeStartValue(1,0.5f)
-             .onComplete = (TweenCallback)(() => {
+             .onComplete = () => {
                  // DORestart(true) replays the 12-loop pulse with its delay, so the button keeps
                  // pulsing for as long as the tween is alive.
                  BtnImg.transform.DORestart(true);
-             });
+             };
     }
 
     private void OnEnable() {
@@ -286,7 +286,7 @@ public class PopProAnswerRight : MonoBehaviour
                     TitleImg.sprite = NormalTitleImg;
                 }
                 // Gold converts to yuan at 10000 gold per yuan, so 12345 gold displays as "1.23元".
-                TopMoneyText.text = ((float)MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";//金币值
+                TopMoneyText.text = (MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";//金币值
                 TopTipsText.text = MPlayerDataManager.GetInstance().topTips;// 上方的提示
                 extTipss.text = roo.data.extTips;
                 if (MPlayerDataManager.GetInstance().IsNewUser)
@@ -338,7 +338,7 @@ public class PopProAnswerRight : MonoBehaviour
                 }
                 TopSlider.value = a;
                 TopprogressText.text = (a * 100f).ToString("f2") + "%";
-                MiddleMoneyText.text = "<size=100>+" + ((float)roo.data.rewardCoin * 0.0001f).ToString("f2") + "</size>元";//额外奖励值（后端听懂了的话）
+                MiddleMoneyText.text = "<size=100>+" + (roo.data.rewardCoin * 0.0001f).ToString("f2") + "</size>元";//额外奖励值（后端听懂了的话）
             }
             else
             {

@@ -33,7 +33,7 @@ public class PopProGetReward : MonoBehaviour
             RootObject roo = JsonMapper.ToObject<RootObject>(obj);
             if (roo.code == 0)
             {
-                ThreeText.text = "<size=70>+" + ((float)roo.data.coin_delta * 0.0001f).ToString("f2") + "</size>元";
+                ThreeText.text = "<size=70>+" + (roo.data.coin_delta * 0.0001f).ToString("f2") + "</size>元";
                 // The fourth correct answer before the guide flag is set is handled in HideSelf,
                 // so the next question is not requested twice.
                 if (MPlayerDataManager.GetInstance().CorrectCount != 4 || PlayerPrefs.GetInt("ISSHowMyViewUserHit",0) != 0)

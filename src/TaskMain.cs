@@ -78,7 +78,7 @@ public class TaskMain : UIBase
         GetMoneyBtn.onClick.RemoveAllListeners();
 
         // UserGoldNumber is scaled by 0.0001 to get yuan, e.g. 12345 shows "1.23元".
-        TopOne.text = ((float)MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";
+        TopOne.text = (MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";
 
         TopTwo.text =MPlayerDataManager.GetInstance().topTips;
 
@@ -215,7 +215,7 @@ public class TaskMain : UIBase
 
     private void ShowTop(object obj)
     {
-        TopOne.text = ((float)MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";
+        TopOne.text = (MPlayerDataManager.GetInstance().UserGoldNumber * 0.0001f).ToString("f2") + "元";
 
         TopTwo.text = MPlayerDataManager.GetInstance().topTips;
     }
