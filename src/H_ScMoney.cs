@@ -26,7 +26,6 @@ public class H_ScMoney : MonoBehaviour
     /// </summary>
     public void Init(string str) {
         txt.text = str;
-        float oo = System.Convert.ToSingle(str);
-        slider.value = oo;
+        slider.value = System.Convert.ToSingle(str);
     }
 }

@@ -831,8 +831,7 @@ public class MNetManager
     public string Form_Conversion(string begin)
     {
         // Only an escape's own backslash counts: one that is itself escaped (\\u...) is text.
-        var result = new Regex(@"(?i)(?<!\\)((?:\\\\)*)\\[uU]([0-9a-f]{4})").Replace(begin, m => m.Groups[1].Value + ((char)Convert.ToInt32(m.Groups[2].Value, 16)).ToString());
-        return result;
+        return new Regex(@"(?i)(?<!\\)((?:\\\\)*)\\[uU]([0-9a-f]{4})").Replace(begin, m => m.Groups[1].Value + ((char)Convert.ToInt32(m.Groups[2].Value, 16)).ToString());
     }
 
     private void DispatchInfo(string apiUrl, String serveBackInfo)

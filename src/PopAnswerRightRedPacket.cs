@@ -111,15 +111,13 @@ public class PopAnswerRightRedPacket : MonoBehaviour
                     // filled the same way either time.
                     if (RewardView.GetComponent<PopUserReward>() == null)
                     {
-                        var pp = RewardView.AddComponent<PopUserReward>();
-                        pp.OnSetUserRewardPage(up.data);
+                        RewardView.AddComponent<PopUserReward>().OnSetUserRewardPage(up.data);
                         Debug.Log("mmmmmm新的奖励回调---13333311");
                     }
                     else
                     {
                         Debug.Log("mmmmmm新的奖励回调---155555551");
-                        var pp = RewardView.GetComponent<PopUserReward>();
-                        pp.OnSetUserRewardPage(up.data);
+                        RewardView.GetComponent<PopUserReward>().OnSetUserRewardPage(up.data);
                     }
                 }
             }
